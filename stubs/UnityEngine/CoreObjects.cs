@@ -1,0 +1,213 @@
+// Stand-in for the Unity engine's object model (stubs/): Object, components, game objects, transforms, Debug.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal bool destroyed;
+		string jmeno;
+
+		public virtual string name { get { return jmeno ?? ""; } set { jmeno = value; } }
+
+		internal static bool Zije(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool za = Zije(a), zb = Zije(b);
+			if (!za || !zb) return za == zb;
+			return ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public static implicit operator bool(Object o) { return Zije(o); }
+		public override bool Equals(object o) { return base.Equals(o); }
+		public override int GetHashCode() { return base.GetHashCode(); }
+		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
+		public static void Destroy(Object obj, float t = 0f) { if (Zije(obj)) World.NaplanujZniceni(obj, t); }
+		public static void DestroyImmediate(Object obj) { World.Znic(obj); }
+		public static void DontDestroyOnLoad(Object obj) { World.Ponech(obj); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)World.Kopie(original); }
+		public static Object Instantiate(Object original) { return World.Kopie(original); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		{
+			T k = Instantiate(original);
+			GameObject g = k as GameObject ?? (k as Component)?.gameObject;
+			if (g != null) g.transform.SetParent(parent, false);
+			return k;
+		}
+		public static T FindObjectOfType<T>() where T : Object { return World.Najdi<T>().FirstOrDefault(); }
+		public static T[] FindObjectsOfType<T>() where T : Object { return World.Najdi<T>().ToArray(); }
+		public static Object FindObjectOfType(Type t) { return World.Najdi<Component>().FirstOrDefault(c => t.IsInstanceOfType(c)); }
+	}
+
+	public class Component : Object
+	{
+		internal GameObject go;
+		internal bool awoken;
+		public GameObject gameObject { get { return go; } }
+		public Transform transform { get { return go?.transform; } }
+		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; } }
+		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public Component GetComponent(Type t) { return go.GetComponent(t); }
+		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public bool CompareTag(string t) { return go.tag == t; }
+	}
+
+	public class Behaviour : Component
+	{
+		bool zapnuto = true;
+		public bool enabled
+		{
+			get { return zapnuto; }
+			set { if (zapnuto == value) return; zapnuto = value; World.ZmenaEnabled(this); }
+		}
+		public bool isActiveAndEnabled { get { return zapnuto && Zije(go) && go.activeInHierarchy; } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool started;
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return World.SpustKorutinu(this, routine); }
+		public void StopCoroutine(Coroutine routine) { if (!ReferenceEquals(routine, null)) routine.rutina.hotovo = true; }
+		public void StopCoroutine(IEnumerator routine) { World.ZastavKorutiny(this, routine); }
+		public void StopAllCoroutines() { World.ZastavKorutiny(this, null); }
+		public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time); }
+		public void CancelInvoke() { World.ZrusInvoke(this); }
+		public static void print(object message) { Debug.Log(message); }
+	}
+
+	public class GameObject : Object
+	{
+		internal readonly List<Component> komponenty = new List<Component>();
+		internal bool aktivni = true;
+		internal bool asset;
+		internal bool ponechat;
+		internal Scene scena;
+		readonly RectTransform tr;
+
+		public string tag = "Untagged";
+		public Transform transform { get { return tr; } }
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name)
+		{
+			this.name = name;
+			tr = new RectTransform();
+			tr.go = this;
+			tr.awoken = true;
+			komponenty.Add(tr);
+			World.Zaregistruj(this);
+		}
+
+		public bool activeSelf { get { return aktivni; } }
+		public bool activeInHierarchy
+		{
+			get { return !destroyed && aktivni && (ReferenceEquals(tr.rodic, null) || tr.rodic.go.activeInHierarchy); }
+		}
+		public GameObject gameObject { get { return this; } }
+
+		public void SetActive(bool value)
+		{
+			if (aktivni == value) return;
+			World.ZmenaAktivity(this, () => aktivni = value);
+		}
+
+		public T GetComponent<T>()
+		{
+			foreach (Component c in komponenty) if (c is T t && !c.destroyed) return t;
+			return default(T);
+		}
+		public Component GetComponent(Type typ)
+		{
+			foreach (Component c in komponenty) if (typ.IsInstanceOfType(c) && !c.destroyed) return c;
+			return null;
+		}
+		public T[] GetComponents<T>() { return komponenty.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+
+		public T GetComponentInChildren<T>(bool includeInactive = false)
+		{
+			return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+		}
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			var vysledek = new List<T>();
+			foreach (GameObject g in World.Podstrom(this))
+				if (includeInactive || g.activeInHierarchy) vysledek.AddRange(g.GetComponents<T>());
+			return vysledek.ToArray();
+		}
+
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type typ) { return World.PridejKomponentu(this, typ); }
+		public bool CompareTag(string t) { return tag == t; }
+
+		public static GameObject Find(string name) { return World.AktivniObjekty().FirstOrDefault(g => g.name == name); }
+		public static GameObject FindGameObjectWithTag(string tag) { return World.AktivniObjekty().FirstOrDefault(g => g.tag == tag); }
+		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return World.AktivniObjekty().Where(g => g.tag == tag).ToArray(); }
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform rodic;
+		internal readonly List<Transform> deti = new List<Transform>();
+
+		public Vector3 localPosition;
+		public Vector3 localScale = Vector3.one;
+
+		public Transform parent { get { return rodic; } set { SetParent(value); } }
+		public Transform root { get { return ReferenceEquals(rodic, null) ? this : rodic.root; } }
+		public int childCount { get { return deti.Count; } }
+		public Transform GetChild(int index) { return deti[index]; }
+		public Transform Find(string n) { return deti.FirstOrDefault(d => d.name == n); }
+		public IEnumerator GetEnumerator() { return deti.ToList().GetEnumerator(); }
+
+		public Vector3 position
+		{
+			get { return ReferenceEquals(rodic, null) ? localPosition : rodic.position + localPosition; }
+			set { localPosition = ReferenceEquals(rodic, null) ? value : value - rodic.position; }
+		}
+
+		public void SetParent(Transform p) { SetParent(p, true); }
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			Vector3 svet = position;
+			World.ZmenaAktivity(go, () =>
+			{
+				if (!ReferenceEquals(rodic, null)) rodic.deti.Remove(this);
+				rodic = Zije(p) ? p : null;
+				if (!ReferenceEquals(rodic, null)) rodic.deti.Add(this);
+			});
+			if (worldPositionStays) position = svet;
+		}
+		public void SetAsLastSibling()
+		{
+			if (ReferenceEquals(rodic, null)) return;
+			rodic.deti.Remove(this);
+			rodic.deti.Add(this);
+		}
+	}
+
+	public class RectTransform : Transform
+	{
+		public Vector2 sizeDelta;
+		public Vector2 anchoredPosition;
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
+		public static void Log(object message, Object context) { Log(message); }
+		public static void LogWarning(object message) { Log(message); }
+		public static void LogError(object message) { Log(message); }
+		public static void LogException(Exception e) { Log(e.GetType().FullName + ": " + e.Message); }
+	}
+}

@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine's Input (stubs/): touches, mouse, keys, virtual buttons and axes, all from state the host sets.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
+
+	public struct Touch
+	{
+		public int fingerId;
+		public Vector2 position;
+		public TouchPhase phase;
+	}
+
+	public static class Input
+	{
+		internal static Touch[] touchState;
+		internal static Vector3 mouse;
+		internal static bool mouseHere;
+		internal static bool pointerOverUI;
+		internal static string[] joysticks;
+		internal static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
+		internal static readonly HashSet<KeyCode> keyHeld = new HashSet<KeyCode>(), keyDown = new HashSet<KeyCode>();
+		internal static readonly HashSet<string> buttonHeld = new HashSet<string>(), buttonDown = new HashSet<string>();
+		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+
+		static Input() { Defaults(); }
+		internal static void Defaults()
+		{
+			touchState = new Touch[0];
+			mouse = Vector3.zero;
+			mouseHere = false;
+			pointerOverUI = false;
+			joysticks = new string[0];
+			mouseHeld.Clear(); mouseDown.Clear(); mouseUp.Clear();
+			keyHeld.Clear(); keyDown.Clear();
+			buttonHeld.Clear(); buttonDown.Clear();
+			axes.Clear();
+		}
+
+		public static Touch[] touches => (Touch[])touchState.Clone();
+		public static int touchCount => touchState.Length;
+		public static Touch GetTouch(int index) => touchState[index];
+		public static Vector3 mousePosition => mouse;
+		public static bool mousePresent => mouseHere;
+		public static bool GetMouseButton(int button) => mouseHeld.Contains(button);
+		public static bool GetMouseButtonDown(int button) => mouseDown.Contains(button);
+		public static bool GetMouseButtonUp(int button) => mouseUp.Contains(button);
+		public static string[] GetJoystickNames() => (string[])joysticks.Clone();
+		public static float GetAxisRaw(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static bool GetButton(string buttonName) => buttonHeld.Contains(buttonName);
+		public static bool GetButtonDown(string buttonName) => buttonDown.Contains(buttonName);
+		public static bool GetKey(KeyCode key) => keyHeld.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keyDown.Contains(key);
+	}
+}
