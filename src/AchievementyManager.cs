@@ -110,6 +110,7 @@ public class AchievementyManager : MonoBehaviour
 
 	public void PosliAchievementyNaServer()
 	{
+		StartCoroutine(PosliNaServerCekej());
 	}
 
     void Awake()

@@ -50,7 +50,7 @@ public class PlatformyManager : MonoBehaviour {
     {
         /* Kontrola */
 
-        bool kontrola = false;
+        bool kontrola = p == webPlatforma;
 
         /* Vystup */
 

@@ -143,6 +143,7 @@ public class SelfPromoManager : MonoBehaviour {
     public static SelfPromoManager instance = null;
 
     public void ProvedBrowser() {
+        ZobrazWeb();
     }
 
     public void Proved() {
