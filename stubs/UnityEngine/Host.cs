@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -75,6 +76,16 @@ namespace UnityEngine
 						if (mb.awoken && mb.enabled && !mb.destroyed) World.Posli(mb, message, args);
 		}
 
+		static void SpustInicializator(Type t)
+		{
+			// The runtime runs a static constructor once; a new start runs it again, so it is called directly.
+			var m = new DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+			ILGenerator il = m.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			m.Invoke(null, null);
+		}
+
 		internal static void AfterFrames(int frames, Action a) { World.Pozdeji(frames, a); }
 		internal static void QuitRequested() { HasQuit = true; }
 
@@ -92,7 +103,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-					t.TypeInitializer?.Invoke(null, null);
+					if (t.TypeInitializer != null) SpustInicializator(t);
 				}
 			ResetDevice(keepPrefs);
 			Resetting?.Invoke();
