@@ -264,6 +264,7 @@ public class SelfPromoManager : MonoBehaviour {
         }
         else {
             textLoading.text = GUILokalizaceManager.instance.LokalizaceSelfpromoNoInternet();
+            textLoading.gameObject.SetActive(true);
         }
     }
 
