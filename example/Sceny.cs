@@ -181,6 +181,8 @@ public static class Sceny
 
 		panelManager.prvniPanel = panelHlavni;
 		panelManager.panely = new[] { Panel("Hlavni", panelHlavni), Panel("Leaderboard", panelLeaderboard), Panel("SelfPromo", panelSelfPromo), Panel("Kampan", panelKampan) };
+		// The controls come back with the main panel (the leaderboard and other games hide them).
+		panelManager.panely[0].zobrazSchovej = new PanelManager.Panely.ZobrazSchovej { zobraz = new[] { ovladac } };
 		panelManager.audio.source = zvuky;
 
 		SdileniManager sdileni = new GameObject("SdileniManager").AddComponent<SdileniManager>();
