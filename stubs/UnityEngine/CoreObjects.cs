@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -91,7 +90,6 @@ namespace UnityEngine
 		internal bool aktivni = true;
 		internal bool asset;
 		internal bool ponechat;
-		internal Scene scena;
 		readonly RectTransform tr;
 
 		public string tag = "Untagged";

@@ -89,11 +89,7 @@ namespace UnityEngine
 
 		// ---------------- objekty
 
-		internal static void Zaregistruj(GameObject g)
-		{
-			g.scena = aktivniScena;
-			objekty.Add(g);
-		}
+		internal static void Zaregistruj(GameObject g) { objekty.Add(g); }
 
 		internal static IEnumerable<GameObject> AktivniObjekty()
 		{
@@ -114,11 +110,11 @@ namespace UnityEngine
 			return vysledek;
 		}
 
-		static IEnumerable<MonoBehaviour> Skripty(bool jenAktivni = true)
+		static IEnumerable<MonoBehaviour> Skripty()
 		{
 			var vysledek = new List<MonoBehaviour>();
 			foreach (GameObject g in objekty.ToList())
-				if (!g.asset && !g.destroyed && (!jenAktivni || g.activeInHierarchy))
+				if (!g.asset && g.activeInHierarchy)
 					vysledek.AddRange(g.komponenty.OfType<MonoBehaviour>());
 			return vysledek;
 		}
