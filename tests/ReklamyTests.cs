@@ -29,13 +29,7 @@ public class ReklamyTests : Zaklad
 			hm = Objekt<HudbaManager>();
 			hm.audioSource = hm.gameObject.AddComponent<AudioSource>();
 			hm.hudba = new[] { new AudioClip { name = "a" }, new AudioClip { name = "b" } };
-			dm = Objekt<DialogManager>();
-			dm.canvas = new GameObject("Canvas").transform;
-			dm.canvas.SetParent(dm.transform);
-			var okno = Objekt<DialogOkno>("Okno");
-			Objekt<Text>("Text", okno.gameObject);
-			Host.MakePrefab(okno.gameObject);
-			dm.dialogOkno = okno.transform;
+			dm = Spolecne.Dialogy();
 		});
 		Host.RegisterScene("Menu", () =>
 		{
