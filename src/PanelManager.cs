@@ -117,15 +117,16 @@ public class PanelManager : MonoBehaviour {
 		// cancel itself.
 		if (FindObjectOfType<DialogOkno>() == null && soucasnyPanel != null)
 		{
+			Panely stisknutyPanel = soucasnyPanel;
 			if (soucasnyPanel.escapeButton != null)
 			{
 				// Both the escape button and the escape methods can run for a single press when
-				// both are set.
+				// both are set; the methods are the pressed panel's, even when the button switches panels.
 				soucasnyPanel.escapeButton.onClick.Invoke();
 			}
-			if (soucasnyPanel.escapeMetody != null)
+			if (stisknutyPanel.escapeMetody != null)
 			{
-				soucasnyPanel.escapeMetody.Proved();
+				stisknutyPanel.escapeMetody.Proved();
 			}
 		}
     }

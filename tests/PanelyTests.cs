@@ -84,6 +84,13 @@ public class PanelyTests : Zaklad
 		Assert.Equal((1, 1), (tlacitko, metody));
 		Zpet();
 		Assert.Equal((2, 2), (tlacitko, metody));
+		// the escape button shows B, whose own escape methods must not run for A's Cancel
+		int metodyB = 0;
+		p[1].escapeMetody = Objekt<MetodyManager>();
+		Host.AddPersistentListener(p[1].escapeMetody.metoda, (UnityAction)(() => metodyB++));
+		Host.AddPersistentListener(p[0].escapeButton.onClick, (UnityAction)(() => pm.ZobrazPanel(b)));
+		Zpet();
+		Assert.Equal((3, 3, 0), (tlacitko, metody, metodyB));
 	}
 
 	[Fact]
