@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
@@ -16,14 +17,17 @@ public class GUIJazykVyber : MonoBehaviour
     /// </summary>
     private bool muzuZmenit = false;
     private bool restart = false;
+    /// <summary>
+    /// The systemovyJazyk index of each dropdown option (the Chinese variants share one option).
+    /// </summary>
+    private List<int> indexJazyka = new List<int>();
 
     public void ProvedZmenu()
     {
         if (muzuZmenit)
         {
-            PlayerPrefs.SetInt("JazykNastaven", dropdown.value);
-            // The dropdown index is used directly as an index into systemovyJazyk.
-            GUILokalizaceManager.soucasnyJazyk = GUILokalizaceManager.instance.systemovyJazyk[dropdown.value];
+            PlayerPrefs.SetInt("JazykNastaven", indexJazyka[dropdown.value]);
+            GUILokalizaceManager.soucasnyJazyk = GUILokalizaceManager.instance.systemovyJazyk[indexJazyka[dropdown.value]];
             DialogManager.instance.ZobrazDialog(GUILokalizaceManager.instance.LokalizaceRestart());
             StartCoroutine(Restart());
         }
@@ -87,11 +91,12 @@ public class GUIJazykVyber : MonoBehaviour
                 vD = new Dropdown.OptionData(jazyk.ToString());
             }
             dropdown.options.Add(vD);
+            indexJazyka.Add(System.Array.IndexOf(GUILokalizaceManager.instance.systemovyJazyk, jazyk));
         }
 
-        for (int i = 0; i < GUILokalizaceManager.instance.systemovyJazyk.Length; i++)
+        for (int i = 0; i < indexJazyka.Count; i++)
         {
-            if (GUILokalizaceManager.soucasnyJazyk == GUILokalizaceManager.instance.systemovyJazyk[i])
+            if (GUILokalizaceManager.soucasnyJazyk == GUILokalizaceManager.instance.systemovyJazyk[indexJazyka[i]])
             {
                 dropdown.value = i;
             }

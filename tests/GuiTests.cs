@@ -82,15 +82,15 @@ public class GuiTests : Zaklad
 		Assert.Equal(new[] { "English", "Czech", "Chinese", "Japanese" }, d.options.Select(o => o.text));
 		Assert.Equal("Czech", d.captionText.text);
 		Assert.False(PlayerPrefs.HasKey("JazykNastaven"));
-		d.value = 0;
-		Assert.Equal(0, PlayerPrefs.GetInt("JazykNastaven"));
-		Assert.Equal("Application will be restarted", Dialog());
+		d.value = 3;
+		Assert.Equal(4, PlayerPrefs.GetInt("JazykNastaven"));
+		Assert.Equal("アプリケーションが再起動されます", Dialog());
 		Host.Wait(1.9f);
 		Assert.Equal(1, stavby);
 		Host.Wait(0.2f);
 		Assert.Equal(2, stavby);
 		Host.Step();
-		Assert.Equal("English", d.captionText.text);
+		Assert.Equal("Japanese", d.captionText.text);
 	}
 
 	[Fact]
