@@ -358,9 +358,7 @@ public class KvalitaSystem : MonoBehaviour
             }
             else if (maximum < dosazenyStupen)
             {
-                // A value above the maximum becomes maximum - 1, not maximum. For example, with
-                // minimum 1, maximum 3 and a detected tier 4, the result is 2.
-                dosazenyStupen = maximum - 1;
+                dosazenyStupen = maximum;
             }
         }
 
