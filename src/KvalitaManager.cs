@@ -122,7 +122,7 @@ public class KvalitaManager : MonoBehaviour
         }
 
         // The scene's own fog setting is captured once so a level with fogDeaktivni can later be
-        // undone back to it; Start resets the flag so a new scene is re-read.
+        // undone back to it; OnLevelWasLoaded resets the flag so a new scene is re-read.
         if (!fogZjisten)
         {
             fogZjisten = true;
@@ -470,8 +470,6 @@ public class KvalitaManager : MonoBehaviour
 
     void Start()
     {
-        fogZjisten = false;
-
         // Runs only after KvalitaSystem is ready and only if this manager has not applied the
         // graphics yet.
         if (KvalitaSystem._init && !Init)
@@ -485,6 +483,7 @@ public class KvalitaManager : MonoBehaviour
     /// </summary>
     void OnLevelWasLoaded()
     {
+        fogZjisten = false;
         Start();
     }
 }

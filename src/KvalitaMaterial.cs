@@ -31,10 +31,9 @@ public class KvalitaMaterial : MonoBehaviour
                     // restore it.
                     if (KvalitaSystem.instance.StupenGrafiky < stupenGrafiky)
                     {
-                        // Reading meshRenderer.material gives the renderer's own instance, and
-                        // calling this again while already swapped stores novyMaterial here, so
-                        // the earlier original is no longer restorable.
-                        puvodniMaterial = meshRenderer.material;
+                        // Reading meshRenderer.material gives the renderer's own instance; it is
+                        // kept only once, so a call while already swapped keeps the original.
+                        if (puvodniMaterial == null) { puvodniMaterial = meshRenderer.material; }
                         meshRenderer.material = novyMaterial;
                     }
                     else
@@ -50,7 +49,7 @@ public class KvalitaMaterial : MonoBehaviour
                     // Same as nizsi with the comparison reversed: swaps only above stupenGrafiky.
                     if (KvalitaSystem.instance.StupenGrafiky > stupenGrafiky)
                     {
-                        puvodniMaterial = meshRenderer.material;
+                        if (puvodniMaterial == null) { puvodniMaterial = meshRenderer.material; }
                         meshRenderer.material = novyMaterial;
                     }
                     else

@@ -35,6 +35,8 @@ public class KvalitaObjekt : MonoBehaviour
     {
         bool nasledujici = true;
 
+        if (objekt == null) { objekt = this.gameObject; }
+
         // Desktop-only objects are hidden on non-desktop devices unless extreme mode is on, which
         // lets a mobile device keep them.
         if (omezeni == Omezeni.Desktop && !PlatformyManager.MamDesktop && !KvalitaManager.extreme && nasledujici)
@@ -47,10 +49,6 @@ public class KvalitaObjekt : MonoBehaviour
             Schovej();
             return;
         }
-
-        // The fallback is assigned after the platform checks, so Schovej above relies on objekt
-        // already being set or on an earlier call.
-        if (objekt == null) { objekt = this.gameObject; }
 
         if (KvalitaSystem.instance.StupenGrafiky < minimalniStupenGrafiky)
         {

@@ -98,8 +98,7 @@ public class KvalitaOvladani : MonoBehaviour
 
             if (kvalitaToggle.isOn)
             {
-                // On means the highest level, off means level 0; OnEnable only shows it as on when
-                // the level is exactly 1.
+                // On means the highest level, off means level 0.
                 KvalitaSystem.instance.StupenGrafiky = KvalitaSystem.instance.PocetStupnuGrafiky;
             }
             else
@@ -322,7 +321,7 @@ public class KvalitaOvladani : MonoBehaviour
         {
             muzuNastavit = false; //Workaround na nastaveni
 
-            if (KvalitaSystem.instance.StupenGrafiky == 1)
+            if (KvalitaSystem.instance.StupenGrafiky == KvalitaSystem.instance.PocetStupnuGrafiky)
             {
                 kvalitaToggle.isOn = true;
             }

@@ -16,9 +16,9 @@ public class KvalitaTests : Zaklad
 	PostProcessingProfile prof;
 	Text hodnota, textRozliseni;
 	Button nahoru, dolu;
-	Toggle extreme;
+	Toggle extreme, toggle;
 	Slider slider, rozliseni;
-	GameObject nastaveni, obj, inv, jenDesktop;
+	GameObject nastaveni, obj, inv, jenDesktop, ovladani;
 	Renderer rend;
 	Material puvodni, novy;
 
@@ -55,7 +55,6 @@ public class KvalitaTests : Zaklad
 			jenDesktop = new GameObject("JenDesktop");
 			var kd = jenDesktop.AddComponent<KvalitaObjekt>();
 			kd.omezeni = KvalitaObjekt.Omezeni.Desktop;
-			kd.objekt = jenDesktop;
 			obj = new GameObject("Stin");
 			inv = new GameObject("StinLevny");
 			var ko = obj.AddComponent<KvalitaObjekt>();
@@ -69,10 +68,12 @@ public class KvalitaTests : Zaklad
 			m.stupenGrafiky = 2;
 			nastaveni = new GameObject("Nastaveni");
 			var o = Objekt<KvalitaOvladani>("Ovladani");
+			ovladani = o.gameObject;
 			o.schovej.aktivni = schovej;
 			o.schovej.UI = new[] { nastaveni };
 			o.schovej.cas = 2f;
-			o.tlacitkoveNastaveni = o.sliderNastaveni = true;
+			o.tlacitkoveNastaveni = o.sliderNastaveni = o.toggleNastaveni = true;
+			o.kvalitaToggle = toggle = Objekt<Toggle>("Toggle", nastaveni);
 			o.textHodnoty = hodnota = Objekt<Text>("Hodnota", nastaveni);
 			o.kvalitaSlider = slider = Objekt<Slider>("Slider", nastaveni);
 			o.nasobicRozliseni = rozliseni = Objekt<Slider>("Rozliseni", nastaveni);
@@ -85,6 +86,7 @@ public class KvalitaTests : Zaklad
 			Host.AddPersistentListener(slider.onValueChanged, (UnityAction)o.ProvedSlider);
 			Host.AddPersistentListener(rozliseni.onValueChanged, (UnityAction)o.ProvedSliderRozliseni);
 			Host.AddPersistentListener(extreme.onValueChanged, (UnityAction)o.ProvedExtreme);
+			Host.AddPersistentListener(toggle.onValueChanged, (UnityAction)o.ProvedToggle);
 		});
 		Host.LoadFirstScene("Init");
 		Host.Wait(0.1f);
@@ -141,11 +143,12 @@ public class KvalitaTests : Zaklad
 	[Fact]
 	public void KvalitaOvladani_OmezeniNahoruDolu()
 	{
-		Spust(2);
-		Host.Press(nahoru);
-		Assert.Equal("2", hodnota.text);
-		for (int i = 0; i < 3; i++) Host.Press(dolu);
-		Assert.Equal(("0", 0), (hodnota.text, PlayerPrefs.GetInt("grafika")));
+		Spust(0);
+		Host.Press(dolu);
+		Assert.Equal(("0", 0, false), (hodnota.text, PlayerPrefs.GetInt("grafika"), RenderSettings.fog));
+		for (int i = 0; i < 3; i++) Host.Press(nahoru);
+		Assert.Equal(("2", 2, true), (hodnota.text, PlayerPrefs.GetInt("grafika"), RenderSettings.fog));
+		Assert.Same(puvodni, rend.material);
 	}
 
 	[Fact]
@@ -187,5 +190,12 @@ public class KvalitaTests : Zaklad
 		Assert.Equal((2, 4), (PlayerPrefs.GetInt("grafika"), QualitySettings.GetQualityLevel()));
 		rozliseni.value = -2;
 		Assert.Equal((-2, "1280 x 720"), (PlayerPrefs.GetInt("grafikaRozliseni"), textRozliseni.text));
+		toggle.isOn = true;
+		toggle.isOn = false;
+		Assert.Equal(0, PlayerPrefs.GetInt("grafika"));
+		toggle.isOn = true;
+		ovladani.SetActive(false);
+		ovladani.SetActive(true);
+		Assert.Equal((2, true), (PlayerPrefs.GetInt("grafika"), toggle.isOn));
 	}
 }
