@@ -6,9 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class GUILokalizaceText : MonoBehaviour
 {
-	[Tooltip("Kdyz neni nastaveno, pouzije se Text na tomto objektu")]
-	public Text text;
-
 	[Tooltip("Provede se samo ve Start")]
 	public bool autoProved = true;
 
@@ -46,11 +43,7 @@ public class GUILokalizaceText : MonoBehaviour
 
 	public void Proved()
 	{
-		if (text == null)
-		{
-			text = GetComponent<Text>();
-		}
-
+		Text text = GetComponent<Text>();
 		text.text = VratLokalizaci(text.text);
 	}
 }
