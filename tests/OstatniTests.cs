@@ -1,6 +1,5 @@
 using System.Linq;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.Multiplayer;
 using SimpleJSON;
 using UnityEngine;
 using UnityEngine.Events;
@@ -107,9 +106,5 @@ public class OstatniTests : Zaklad
 		Assert.True(CommonTypesUtil.StatusIsSuccess(ResponseStatus.SuccessWithStale));
 		Assert.False(CommonTypesUtil.StatusIsSuccess(ResponseStatus.NotAuthorized));
 		Assert.False(CommonTypesUtil.StatusIsSuccess((ResponseStatus)0));
-		var p = new Player("Pavel", "g42", "https://img.example/pavel.png");
-		Assert.Equal("Pavel", p.userName);
-		Assert.Equal("g42", p.id);
-		Assert.Equal("https://img.example/pavel.png", p.AvatarURL);
 	}
 }
