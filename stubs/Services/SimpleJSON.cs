@@ -8,41 +8,30 @@ using System.Text.Json;
 
 namespace SimpleJSON
 {
-	public enum JSONNodeType { Array = 1, Object = 2, String = 3, Number = 4, NullValue = 5, Boolean = 6, None = 7, Custom = 0xFF }
-	public enum JSONTextMode { Compact, Indent }
+	public enum JSONNodeType { Array = 1, Object = 2, String = 3, Number = 4, NullValue = 5, Boolean = 6 }
+	public enum JSONTextMode { Compact }
 
 	public abstract class JSONNode
 	{
 		public abstract JSONNodeType Tag { get; }
 		public virtual bool IsNull { get { return false; } }
 		public virtual string Value { get { return ""; } set { } }
-		public virtual int Count { get { return 0; } }
 		public virtual JSONNode this[string aKey] { get { return null; } set { } }
-		public virtual JSONNode this[int aIndex] { get { return null; } set { } }
+		public virtual JSONNode this[int aIndex] { get { return null; } }
 
-		public virtual double AsDouble { get { return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : 0.0; } }
-		public int AsInt { get { return (int)AsDouble; } }
-		public float AsFloat { get { return (float)AsDouble; } }
 		public virtual bool AsBool
 		{
 			get { return bool.TryParse(Value, out bool v) ? v : !string.IsNullOrEmpty(Value); }
 			set { Value = value ? "true" : "false"; }
 		}
 
-		public abstract void Serialize(BinaryWriter aWriter);
+		public virtual void Serialize(BinaryWriter aWriter) { }
 		internal abstract void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode);
 
 		public override string ToString()
 		{
 			var sb = new StringBuilder();
 			WriteToStringBuilder(sb, 0, 0, JSONTextMode.Compact);
-			return sb.ToString();
-		}
-
-		public virtual string ToString(int aIndent)
-		{
-			var sb = new StringBuilder();
-			WriteToStringBuilder(sb, 0, aIndent, JSONTextMode.Indent);
 			return sb.ToString();
 		}
 
@@ -76,11 +65,6 @@ namespace SimpleJSON
 			}
 		}
 
-		internal static void Indent(StringBuilder aSB, int aIndent, JSONTextMode aMode)
-		{
-			if (aMode == JSONTextMode.Indent) aSB.Append('\n').Append(' ', aIndent);
-		}
-
 		internal static string Escape(string s)
 		{
 			var sb = new StringBuilder();
@@ -110,22 +94,10 @@ namespace SimpleJSON
 		readonly Dictionary<string, JSONNode> dict = new Dictionary<string, JSONNode>();
 
 		public override JSONNodeType Tag { get { return JSONNodeType.Object; } }
-		public override int Count { get { return dict.Count; } }
 		public override JSONNode this[string aKey]
 		{
 			get { return dict.TryGetValue(aKey, out var n) ? n : null; }
 			set { dict[aKey] = value; }
-		}
-		public override JSONNode this[int aIndex]
-		{
-			get { foreach (var n in dict.Values) if (aIndex-- == 0) return n; return null; }
-		}
-
-		public override void Serialize(BinaryWriter aWriter)
-		{
-			aWriter.Write((byte)Tag);
-			aWriter.Write(dict.Count);
-			foreach (var p in dict) { aWriter.Write(p.Key); p.Value.Serialize(aWriter); }
 		}
 
 		internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode)
@@ -136,11 +108,9 @@ namespace SimpleJSON
 			{
 				if (!first) aSB.Append(',');
 				first = false;
-				Indent(aSB, aIndent + aIndentInc, aMode);
-				aSB.Append('"').Append(Escape(p.Key)).Append(aMode == JSONTextMode.Indent ? "\" : " : "\":");
-				p.Value.WriteToStringBuilder(aSB, aIndent + aIndentInc, aIndentInc, aMode);
+				aSB.Append('"').Append(Escape(p.Key)).Append("\":");
+				p.Value.WriteToStringBuilder(aSB, aIndent, aIndentInc, aMode);
 			}
-			if (!first) Indent(aSB, aIndent, aMode);
 			aSB.Append('}');
 		}
 	}
@@ -150,17 +120,9 @@ namespace SimpleJSON
 		internal readonly List<JSONNode> list = new List<JSONNode>();
 
 		public override JSONNodeType Tag { get { return JSONNodeType.Array; } }
-		public override int Count { get { return list.Count; } }
 		public override JSONNode this[int aIndex]
 		{
 			get { return aIndex >= 0 && aIndex < list.Count ? list[aIndex] : null; }
-		}
-
-		public override void Serialize(BinaryWriter aWriter)
-		{
-			aWriter.Write((byte)Tag);
-			aWriter.Write(list.Count);
-			foreach (var n in list) n.Serialize(aWriter);
 		}
 
 		internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode)
@@ -169,10 +131,8 @@ namespace SimpleJSON
 			for (int i = 0; i < list.Count; i++)
 			{
 				if (i > 0) aSB.Append(',');
-				Indent(aSB, aIndent + aIndentInc, aMode);
-				list[i].WriteToStringBuilder(aSB, aIndent + aIndentInc, aIndentInc, aMode);
+				list[i].WriteToStringBuilder(aSB, aIndent, aIndentInc, aMode);
 			}
-			if (list.Count > 0) Indent(aSB, aIndent, aMode);
 			aSB.Append(']');
 		}
 	}
@@ -183,9 +143,7 @@ namespace SimpleJSON
 		public JSONString(string aData) { data = aData; }
 
 		public override JSONNodeType Tag { get { return JSONNodeType.String; } }
-		public override string Value { get { return data; } set { data = value; } }
-
-		public override void Serialize(BinaryWriter aWriter) { aWriter.Write((byte)Tag); aWriter.Write(data); }
+		public override string Value { get { return data; } }
 
 		internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode)
 		{
@@ -202,11 +160,7 @@ namespace SimpleJSON
 		public override string Value
 		{
 			get { return data.ToString("R", CultureInfo.InvariantCulture); }
-			set { double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out data); }
 		}
-		public override double AsDouble { get { return data; } }
-
-		public override void Serialize(BinaryWriter aWriter) { aWriter.Write((byte)Tag); aWriter.Write(data); }
 
 		internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode)
 		{
@@ -220,10 +174,7 @@ namespace SimpleJSON
 		public JSONBool(bool aData) { data = aData; }
 
 		public override JSONNodeType Tag { get { return JSONNodeType.Boolean; } }
-		public override string Value { get { return data ? "true" : "false"; } set { bool.TryParse(value, out data); } }
-		public override bool AsBool { get { return data; } set { data = value; } }
-
-		public override void Serialize(BinaryWriter aWriter) { aWriter.Write((byte)Tag); aWriter.Write(data); }
+		public override string Value { get { return data ? "true" : "false"; } }
 
 		internal override void WriteToStringBuilder(StringBuilder aSB, int aIndent, int aIndentInc, JSONTextMode aMode)
 		{
