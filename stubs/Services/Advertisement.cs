@@ -17,7 +17,7 @@ namespace UnityEngine.Advertisements
 		public static ShowResult NextResult = ShowResult.Finished;
 		public static List<string> Shown = new List<string>();
 
-		public static bool isInitialized { get; private set; }
+		static bool isInitialized;
 		public static bool isShowing { get; private set; }
 
 		static Advertisement()
@@ -29,10 +29,10 @@ namespace UnityEngine.Advertisements
 			};
 		}
 
-		public static void Initialize(string gameId, bool testMode = false)
+		public static void Initialize(string gameId)
 		{
 			isInitialized = true;
-			Host.Print("Unity Ads: initialized " + gameId + (testMode ? " (test mode)" : ""));
+			Host.Print("Unity Ads: initialized " + gameId);
 		}
 
 		public static bool IsReady(string placementId)
@@ -63,7 +63,7 @@ namespace UnityEngine.Advertisements
 
 		public static class Banner
 		{
-			public static string Showing;
+			internal static string Showing;
 
 			public static void Show(string placementId)
 			{
