@@ -36,6 +36,4 @@ public static class EncryptedPlayerPrefs
 	}
 
 	public static void DeleteKey(string key) { PlayerPrefs.DeleteKey(key); }
-
-	public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }
 }
