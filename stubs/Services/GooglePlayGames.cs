@@ -121,18 +121,16 @@ namespace GooglePlayGames
 
 	public class PlayGamesUserProfile : IUserProfile
 	{
-		readonly string displayName, playerId, avatarUrl;
+		readonly string displayName, playerId;
 
 		internal PlayGamesUserProfile(string displayName, string playerId, string avatarUrl)
 		{
 			this.displayName = displayName;
 			this.playerId = playerId;
-			this.avatarUrl = avatarUrl;
 		}
 
 		public string userName { get { return displayName; } }
 		public string id { get { return playerId; } }
-		public string AvatarURL { get { return avatarUrl; } }
 		public Texture2D image { get { return null; } }
 	}
 
