@@ -185,9 +185,7 @@ namespace GooglePlayGames.BasicApi
 	{
 		Success = 1,
 		SuccessWithStale = 2,
-		NotAuthorized = -1,
-		InternalError = -2,
-		Timeout = -3
+		NotAuthorized = -1
 	}
 }
 
