@@ -58,17 +58,15 @@ namespace GooglePlayGames
 
 		internal void LoadScores(PlayGamesLeaderboard board, Action<bool> callback)
 		{
-			board.loading = true;
 			bool ok = user.signedIn;
 			var list = ok ? GameServicesStandIn.Ranked(board.id, board.timeScope) : new List<GameServicesStandIn.Entry>();
 			var result = new List<IScore>();
 			int from = Math.Max(board.range.from, 1);
 			for (int i = from - 1; i < list.Count && result.Count < board.range.count; i++)
-				result.Add(new PlayGamesScore(board.id, list[i].playerId, list[i].score, list[i].date, i + 1));
+				result.Add(new PlayGamesScore(list[i].playerId, list[i].score, i + 1));
 			PlayGamesHelperObject.RunOnGameThread(() =>
 			{
 				board.scores = result.ToArray();
-				board.loading = false;
 				if (callback != null) callback(ok);
 			});
 		}
@@ -155,26 +153,21 @@ namespace GooglePlayGames
 		internal PlayGamesLeaderboard(PlayGamesPlatform platform) { this.platform = platform; }
 
 		public string id { get; set; }
-		public UserScope userScope { get; set; } = UserScope.Global;
 		public UnityEngine.SocialPlatforms.Range range { get; set; } = new UnityEngine.SocialPlatforms.Range(1, 10);
 		public TimeScope timeScope { get; set; } = TimeScope.AllTime;
-		public bool loading { get; internal set; }
 		public IScore[] scores { get; internal set; } = new IScore[0];
 		public void LoadScores(Action<bool> callback) { platform.LoadScores(this, callback); }
 	}
 
 	class PlayGamesScore : IScore
 	{
-		internal PlayGamesScore(string board, string player, long score, DateTime when, int place)
+		internal PlayGamesScore(string player, long score, int place)
 		{
-			leaderboardID = board; userID = player; value = score; date = when; rank = place;
+			userID = player; value = score; rank = place;
 		}
 
-		public string leaderboardID { get; set; }
 		public long value { get; set; }
 		public string userID { get; }
-		public DateTime date { get; }
-		public string formattedValue { get { return value.ToString(); } }
 		public int rank { get; }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 namespace UnityEngine.SocialPlatforms
 {
 	public enum TimeScope { Today, Week, AllTime }
-	public enum UserScope { Global, FriendsOnly }
 
 	public struct Range
 	{
@@ -47,22 +46,17 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IScore
 	{
-		string leaderboardID { get; set; }
 		long value { get; set; }
 		string userID { get; }
-		DateTime date { get; }
-		string formattedValue { get; }
 		int rank { get; }
 	}
 
 	public interface ILeaderboard
 	{
 		string id { get; set; }
-		UserScope userScope { get; set; }
 		Range range { get; set; }
 		TimeScope timeScope { get; set; }
 		void LoadScores(Action<bool> callback);
-		bool loading { get; }
 		IScore[] scores { get; }
 	}
 
@@ -81,7 +75,7 @@ namespace UnityEngine.SocialPlatforms
 	public static class GameServicesStandIn
 	{
 		public static string PlayerName = "Tapper";
-		public static string PlayerId = "player1";
+		internal static string PlayerId = "player1";
 		public static bool RefuseSignIn;
 
 		internal class Entry { public string playerId; public long score; public DateTime date; }
