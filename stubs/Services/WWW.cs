@@ -14,11 +14,10 @@ namespace UnityEngine
 			request.SendWebRequest();
 		}
 
-		public string url { get { return request.url; } }
 		public bool isDone { get { return request.isDone; } }
 		public override bool keepWaiting { get { return !isDone; } }
 		public string error { get { return request.error; } }
-		public byte[] bytes { get { return request.downloadHandler.data; } }
+		byte[] bytes { get { return request.downloadHandler.data; } }
 		public string text { get { return request.downloadHandler.text; } }
 
 		public Texture2D texture
