@@ -15,16 +15,11 @@ public static class Sceny
 	public const string Tabulka30 = "CgkI_pocetZmacknuti30";
 
 	// Init
-	public static GameObject system;
-	public static SkoreManager skoreManager;
 	public static ReklamaManager reklamaManager;
-	public static DialogManager dialogManager;
 
 	// Menu
 	public static Engine engine;
-	public static PanelManager panelManager;
 	public static SelfPromoManager selfPromo;
-	public static VypnutiManager vypnutiManager;
 	public static GameObject panelHlavni, panelLeaderboard, panelSelfPromo, panelKampan, ovladac, dialogVypnuti;
 	public static Button tap, mode, leaderboard, share, games, exit;
 	public static Button leaderboardZpet, tabulkaJedna, tabulkyVsechny;
@@ -41,7 +36,7 @@ public static class Sceny
 
 	static void PostavInit()
 	{
-		system = new GameObject("SYSTEM");
+		GameObject system = new GameObject("SYSTEM");
 		system.AddComponent<SystemManager>();
 		system.GetComponent<KvalitaSystem>().defaultniGrafika = new[]
 		{
@@ -67,7 +62,7 @@ public static class Sceny
 
 		GameObject hs = new GameObject("HerniSluzby");
 		hs.AddComponent<HerniSluzbyManager>().autoPrihlaseni.scena = new[] { "Init" };
-		skoreManager = hs.GetComponent<SkoreManager>();
+		SkoreManager skoreManager = hs.GetComponent<SkoreManager>();
 		skoreManager.nejlepsiSkore = new[]
 		{
 			new SkoreManager.NejlepsiSkore { nazev = "pocetZmacknuti", androidId = TabulkaUnlimited, appleId = "pocetZmacknuti" },
@@ -84,7 +79,7 @@ public static class Sceny
 		new GameObject("UnityAds").AddComponent<UnityAds_moje>().gameId = "1234567";
 
 		GameObject d = new GameObject("DialogManager");
-		dialogManager = d.AddComponent<DialogManager>();
+		DialogManager dialogManager = d.AddComponent<DialogManager>();
 		dialogManager.canvas = new GameObject("DialogCanvas").transform;
 		dialogManager.canvas.SetParent(d.transform);
 		GameObject okno = new GameObject("DialogOkno");
@@ -116,12 +111,12 @@ public static class Sceny
 		engine = e.AddComponent<Engine>();
 		engine.animator = e.AddComponent<Animator>();
 		engine.zvuk = new AudioClip { name = "tap" };
-		panelManager = new GameObject("PanelManager").AddComponent<PanelManager>();
+		PanelManager panelManager = new GameObject("PanelManager").AddComponent<PanelManager>();
 		NactiScenu nacti = new GameObject("NactiMenu").AddComponent<NactiScenu>();
 		nacti.scenaNactena = new List<string> { "Menu" };
 		nacti.provadeni = NactiScenu.Provadeni.GameplayAUnityEditor;
 		selfPromo = new GameObject("SelfPromo").AddComponent<SelfPromoManager>();
-		vypnutiManager = new GameObject("VypnutiManager").AddComponent<VypnutiManager>();
+		VypnutiManager vypnutiManager = new GameObject("VypnutiManager").AddComponent<VypnutiManager>();
 
 		// Main panel: the engine's texts and the controls
 		panelHlavni = Objekt("PanelHlavni", canvas.transform);
