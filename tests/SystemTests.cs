@@ -160,14 +160,15 @@ public class SystemTests : Zaklad
 			b.provedPouzeKdyzChybi = true;
 			system = new GameObject("SYSTEM");
 		});
+		b.Proved();
+		Assert.Equal(0, Pocet("Nacitam scenu: Menu"));
+		UnityEngine.Object.Destroy(system);
+		Host.Step();
+		b.Proved();
+		Assert.Equal(1, Pocet("Nacitam scenu: Menu"));
 		a.Proved();
 		a.Proved();
 		Assert.Equal(1, Pocet("Nacitam scenu: Level"));
-		b.Proved();
-		Assert.Equal(0, Pocet("Nacitam scenu: Menu"));
-		UnityEngine.Object.DestroyImmediate(system);
-		b.Proved();
-		Assert.Equal(1, Pocet("Nacitam scenu: Menu"));
 	}
 
 	[Fact]

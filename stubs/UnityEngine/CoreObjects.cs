@@ -28,7 +28,6 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		public static void Destroy(Object obj, float t = 0f) { if (Zije(obj)) World.NaplanujZniceni(obj, t); }
-		public static void DestroyImmediate(Object obj) { World.Znic(obj); }
 		public static void DontDestroyOnLoad(Object obj) { World.Ponech(obj); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Kopie(original); }
 		public static Object Instantiate(Object original) { return World.Kopie(original); }
