@@ -30,17 +30,8 @@ namespace UnityEngine
 		public static void Destroy(Object obj, float t = 0f) { if (Zije(obj)) World.NaplanujZniceni(obj, t); }
 		public static void DontDestroyOnLoad(Object obj) { World.Ponech(obj); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Kopie(original); }
-		public static Object Instantiate(Object original) { return World.Kopie(original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			T k = Instantiate(original);
-			GameObject g = k as GameObject ?? (k as Component)?.gameObject;
-			if (g != null) g.transform.SetParent(parent, false);
-			return k;
-		}
 		public static T FindObjectOfType<T>() where T : Object { return World.Najdi<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return World.Najdi<T>().ToArray(); }
-		public static Object FindObjectOfType(Type t) { return World.Najdi<Component>().FirstOrDefault(c => t.IsInstanceOfType(c)); }
 	}
 
 	public class Component : Object
@@ -50,13 +41,9 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go?.transform; } }
 		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return go.GetComponent(t); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return go.tag == t; }
 	}
 
 	public class Behaviour : Component
@@ -67,7 +54,6 @@ namespace UnityEngine
 			get { return zapnuto; }
 			set { if (zapnuto == value) return; zapnuto = value; World.ZmenaEnabled(this); }
 		}
-		public bool isActiveAndEnabled { get { return zapnuto && Zije(go) && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -76,10 +62,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.SpustKorutinu(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (!ReferenceEquals(routine, null)) routine.rutina.hotovo = true; }
-		public void StopCoroutine(IEnumerator routine) { World.ZastavKorutiny(this, routine); }
-		public void StopAllCoroutines() { World.ZastavKorutiny(this, null); }
+		public void StopAllCoroutines() { World.ZastavKorutiny(this); }
 		public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time); }
-		public void CancelInvoke() { World.ZrusInvoke(this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -94,7 +78,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get { return tr; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -144,15 +127,13 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type typ) { return World.PridejKomponentu(this, typ); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string name) { return World.AktivniObjekty().FirstOrDefault(g => g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return World.AktivniObjekty().FirstOrDefault(g => g.tag == tag); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return World.AktivniObjekty().Where(g => g.tag == tag).ToArray(); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform rodic;
 		internal readonly List<Transform> deti = new List<Transform>();
@@ -160,12 +141,8 @@ namespace UnityEngine
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent { get { return rodic; } set { SetParent(value); } }
-		public Transform root { get { return ReferenceEquals(rodic, null) ? this : rodic.root; } }
+		public Transform parent { get { return rodic; } }
 		public int childCount { get { return deti.Count; } }
-		public Transform GetChild(int index) { return deti[index]; }
-		public Transform Find(string n) { return deti.FirstOrDefault(d => d.name == n); }
-		public IEnumerator GetEnumerator() { return deti.ToList().GetEnumerator(); }
 
 		public Vector3 position
 		{
@@ -185,26 +162,15 @@ namespace UnityEngine
 			});
 			if (worldPositionStays) position = svet;
 		}
-		public void SetAsLastSibling()
-		{
-			if (ReferenceEquals(rodic, null)) return;
-			rodic.deti.Remove(this);
-			rodic.deti.Add(this);
-		}
 	}
 
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
-		public static void LogException(Exception e) { Log(e.GetType().FullName + ": " + e.Message); }
 	}
 }

@@ -218,7 +218,7 @@ namespace UnityEngine
 					else if (c is MonoBehaviour mb)
 					{
 						if (mb.awoken && mb.enabled) Posli(mb, "OnDisable");
-						ZastavKorutiny(mb, null);
+						ZastavKorutiny(mb);
 					}
 				}
 			}
@@ -265,7 +265,7 @@ namespace UnityEngine
 			{
 				if (aktivni && mb.enabled) Posli(mb, "OnDisable");
 				Posli(mb, "OnDestroy");
-				ZastavKorutiny(mb, null);
+				ZastavKorutiny(mb);
 				ZrusInvoke(mb);
 			}
 			c.destroyed = true;
@@ -313,9 +313,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void ZastavKorutiny(MonoBehaviour mb, IEnumerator it)
+		internal static void ZastavKorutiny(MonoBehaviour mb)
 		{
-			foreach (Rutina r in rutiny) if (r.vlastnik == (object)mb && (it == null || r.it == it)) r.hotovo = true;
+			foreach (Rutina r in rutiny) if (r.vlastnik == (object)mb) r.hotovo = true;
 		}
 
 		internal static void Invoke(MonoBehaviour mb, string metoda, float t)
@@ -531,7 +531,7 @@ namespace UnityEngine
 					{
 						var tk = (Transform)d.Value;
 						tk.localPosition = tz.localPosition; tk.localScale = tz.localScale;
-						if (tz is RectTransform rz) { ((RectTransform)tk).sizeDelta = rz.sizeDelta; ((RectTransform)tk).anchoredPosition = rz.anchoredPosition; }
+						if (tz is RectTransform rz) ((RectTransform)tk).sizeDelta = rz.sizeDelta;
 						continue;
 					}
 					foreach (FieldInfo fi in SerializovanaPole(d.Key.GetType(), true))
