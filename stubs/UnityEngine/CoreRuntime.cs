@@ -51,12 +51,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get { return realtimeSinceStartup; } }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get; internal set; }
 	}
 
 	internal static class World
@@ -159,11 +156,6 @@ namespace UnityEngine
 		internal static void Posli(MonoBehaviour mb, string zprava, params object[] args)
 		{
 			MethodInfo m = NajdiMetodu(mb.GetType(), zprava, args.Length);
-			if (m == null && zprava == "OnLevelWasLoaded" && args.Length == 0)
-			{
-				m = NajdiMetodu(mb.GetType(), zprava, 1);
-				if (m != null) args = new object[] { aktivniScena.buildIndex };
-			}
 			if (m == null) return;
 			try
 			{
@@ -332,8 +324,6 @@ namespace UnityEngine
 		internal static void Krok(float dt)
 		{
 			snimek++;
-			Time.frameCount = snimek;
-			Time.unscaledDeltaTime = dt;
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -431,7 +421,7 @@ namespace UnityEngine
 			objekty.Clear(); rutiny.Clear(); niceni.Clear(); volani.Clear(); pozdeji.Clear(); sceny.Clear(); nacteni.Clear();
 			aktivniScena = default(Scene);
 			snimek = 0; faze = 0; stavba = 0; nactenaPrvni = false;
-			Time.time = 0; Time.realtimeSinceStartup = 0; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = 0; Time.realtimeSinceStartup = 0; Time.deltaTime = 0; Time.timeScale = 1;
 		}
 
 		// ---------------- serializovane hodnoty
