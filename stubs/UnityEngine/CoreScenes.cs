@@ -18,8 +18,6 @@ namespace UnityEngine.SceneManagement
 		internal Scene(string name, int buildIndex) { jmeno = name; index = buildIndex; }
 		public string name { get { return jmeno ?? ""; } }
 		public int buildIndex { get { return jmeno == null ? -1 : index; } }
-		public bool isLoaded { get { return jmeno != null; } }
-		public bool IsValid() { return jmeno != null; }
 	}
 
 	public static class SceneManager
