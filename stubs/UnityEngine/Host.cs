@@ -20,7 +20,6 @@ namespace UnityEngine
 		internal static event Action Resetting;
 
 		public static bool HasQuit { get; private set; }
-		public static int Frame { get { return World.snimek; } }
 
 		public static void RegisterScene(string name, Action builder)
 		{
@@ -68,7 +67,7 @@ namespace UnityEngine
 			foreach (GameObject g in World.Podstrom(go)) g.asset = true;
 		}
 
-		public static void SendToAll(string message, params object[] args)
+		internal static void SendToAll(string message, params object[] args)
 		{
 			foreach (GameObject g in World.objekty.ToList())
 				if (!g.asset && g.activeInHierarchy)

@@ -14,21 +14,19 @@ namespace UnityEngine
 			set { prefsPath = value; PlayerPrefs.Forget(); }
 		}
 
-		// A touch that began or moved is stationary in the next frame; one that ended or was cancelled is gone.
+		// A touch that began is stationary in the next frame; one that ended or was cancelled is gone.
 		public static void SetTouches(params Touch[] touches) { Input.touchState = (Touch[])touches.Clone(); }
 		public static void SetMousePosition(Vector3 position) { Input.mouse = position; }
-		public static void SetMousePresent(bool present) { Input.mouseHere = present; }
 		public static void PressMouse(int button) { if (Input.mouseHeld.Add(button)) Input.mouseDown.Add(button); }
 		public static void ReleaseMouse(int button) { if (Input.mouseHeld.Remove(button)) Input.mouseUp.Add(button); }
 		public static void SetJoysticks(params string[] names) { Input.joysticks = (string[])names.Clone(); }
-		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void PressButton(string name) { if (Input.buttonHeld.Add(name)) Input.buttonDown.Add(name); }
 		public static void ReleaseButton(string name) { Input.buttonHeld.Remove(name); }
 		public static void SetPointerOverUI(bool over) { Input.pointerOverUI = over; }
 
 		public static void PressKey(KeyCode key)
 		{
-			if (Input.keyHeld.Add(key)) Input.keyDown.Add(key);
+			Input.keyHeld.Add(key);
 			string button = KeyButton(key);
 			if (button != null) PressButton(button);
 		}
@@ -44,7 +42,6 @@ namespace UnityEngine
 		{
 			Input.mouseDown.Clear();
 			Input.mouseUp.Clear();
-			Input.keyDown.Clear();
 			Input.buttonDown.Clear();
 			var left = new List<Touch>();
 			foreach (Touch t in Input.touchState)

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { Return, Escape }
 
 	public struct Touch
 	{
@@ -22,7 +22,7 @@ namespace UnityEngine
 		internal static bool pointerOverUI;
 		internal static string[] joysticks;
 		internal static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
-		internal static readonly HashSet<KeyCode> keyHeld = new HashSet<KeyCode>(), keyDown = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> keyHeld = new HashSet<KeyCode>();
 		internal static readonly HashSet<string> buttonHeld = new HashSet<string>(), buttonDown = new HashSet<string>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
@@ -35,7 +35,7 @@ namespace UnityEngine
 			pointerOverUI = false;
 			joysticks = new string[0];
 			mouseHeld.Clear(); mouseDown.Clear(); mouseUp.Clear();
-			keyHeld.Clear(); keyDown.Clear();
+			keyHeld.Clear();
 			buttonHeld.Clear(); buttonDown.Clear();
 			axes.Clear();
 		}
@@ -53,6 +53,5 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) => buttonHeld.Contains(buttonName);
 		public static bool GetButtonDown(string buttonName) => buttonDown.Contains(buttonName);
 		public static bool GetKey(KeyCode key) => keyHeld.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => keyDown.Contains(key);
 	}
 }
