@@ -285,7 +285,7 @@ public class GuiTests : Zaklad
 
 	GUIColliderTlacitko ct;
 	int dolu, nahoru;
-	static readonly Vector3 stred = new Vector3(960, 540, 0);
+	static readonly Vector2 stred = new Vector2(960, 540);
 
 	void Kostka()
 	{
