@@ -25,21 +25,15 @@ namespace UnityEngine
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction / direction.magnitude; }
-		public Vector3 GetPoint(float distance) => origin + direction * distance;
-		public override string ToString() => "Origin: " + origin + ", Dir: " + direction;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
+		internal float distance;
 	}
 
-	public class Collider : Component
-	{
-		public bool enabled = true;
-	}
+	public class Collider : Component { }
 
 	public class BoxCollider : Collider
 	{
@@ -49,14 +43,13 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// Nearest enabled box on an active object that the ray crosses; a ray starting inside a box hits it at distance 0.
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+		// Nearest box on an active object that the ray crosses; a ray starting inside a box hits it at distance 0.
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = default;
 			bool found = false;
 			foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
 			{
-				if (!box.enabled) continue;
 				Vector3 c = box.transform.position + box.center, h = box.size / 2f;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
 				if (!Slab(ray.origin.x, ray.direction.x, c.x - h.x, c.x + h.x, ref near, ref far)) continue;
@@ -64,8 +57,8 @@ namespace UnityEngine
 				if (!Slab(ray.origin.z, ray.direction.z, c.z - h.z, c.z + h.z, ref near, ref far)) continue;
 				if (far < 0) continue;
 				float d = Math.Max(near, 0f);
-				if (d > maxDistance || (found && d >= hitInfo.distance)) continue;
-				hitInfo = new RaycastHit { collider = box, point = ray.GetPoint(d), distance = d };
+				if (found && d >= hitInfo.distance) continue;
+				hitInfo = new RaycastHit { collider = box, distance = d };
 				found = true;
 			}
 			return found;
