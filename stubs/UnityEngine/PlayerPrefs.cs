@@ -44,7 +44,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Data[key] = value; Save(); }
 		public static void SetString(string key, string value) { Data[key] = value; Save(); }
 		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
 
 		public static void Save()
 		{

@@ -11,16 +11,14 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; }
 		public static int height { get; private set; }
-		public static bool fullScreen { get; set; }
 		public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
 
 		static Screen() { Defaults(); }
-		internal static void Defaults() { width = 1920; height = 1080; fullScreen = true; }
+		internal static void Defaults() { width = 1920; height = 1080; }
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;
 			Screen.height = height;
-			fullScreen = fullscreen;
 		}
 	}
 
