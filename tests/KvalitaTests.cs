@@ -62,7 +62,7 @@ public class KvalitaTests : Zaklad
 			ko.umozniZobrazeni = true;
 			ko.objektInvertni = inv;
 			var m = Objekt<KvalitaMaterial>("Podlaha");
-			m.meshRenderer = rend = m.gameObject.AddComponent<MeshRenderer>();
+			m.meshRenderer = rend = m.gameObject.AddComponent<Renderer>();
 			rend.material = puvodni = new Material();
 			m.novyMaterial = novy = new Material();
 			m.stupenGrafiky = 2;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's audio, animation and render assets (stubs/): nothing is heard or drawn, plays and triggers are recorded.
+// Stand-in for the Unity engine's audio, animation and render assets (stubs/): nothing is heard or drawn, plays are recorded.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +8,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public List<string> played = new List<string>();
 		public bool isPlaying { get; private set; }
 
@@ -27,8 +26,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public List<string> triggers = new List<string>();
-		public void SetTrigger(string name) { triggers.Add(name); }
+		public void SetTrigger(string name) { }
 	}
 
 	public class Material : Object { }
@@ -36,10 +34,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public Material material;
-		public Material sharedMaterial { get => material; set => material = value; }
 	}
-
-	public class MeshRenderer : Renderer { }
 
 	public class Texture : Object
 	{
