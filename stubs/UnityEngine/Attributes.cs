@@ -43,14 +43,6 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public class TextAreaAttribute : PropertyAttribute
-	{
-		public readonly int minLines, maxLines;
-		public TextAreaAttribute() : this(3, 3) { }
-		public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -60,10 +52,6 @@ namespace UnityEngine
 	public class RequireComponent : Attribute
 	{
 		public Type m_Type0 { get; }
-		public Type m_Type1 { get; }
-		public Type m_Type2 { get; }
 		public RequireComponent(Type t0) { m_Type0 = t0; }
-		public RequireComponent(Type t0, Type t1) { m_Type0 = t0; m_Type1 = t1; }
-		public RequireComponent(Type t0, Type t1, Type t2) { m_Type0 = t0; m_Type1 = t1; m_Type2 = t2; }
 	}
 }
