@@ -23,40 +23,27 @@ namespace UnityEngine.UI
 		public Texture texture;
 	}
 
-	public class Image : Graphic
-	{
-		public Sprite sprite;
-	}
-
 	[Serializable]
 	public struct SpriteState
 	{
-		public Sprite highlightedSprite, pressedSprite, disabledSprite;
+		public Sprite highlightedSprite;
 	}
 
 	[Serializable]
 	public struct ColorBlock
 	{
-		public Color normalColor, highlightedColor, pressedColor, disabledColor;
-		public float colorMultiplier, fadeDuration;
+		public Color normalColor, highlightedColor;
 		public static ColorBlock defaultColorBlock => new ColorBlock
 		{
 			normalColor = Color.white,
-			highlightedColor = new Color(0.96f, 0.96f, 0.96f),
-			pressedColor = new Color(0.78f, 0.78f, 0.78f),
-			disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
-			colorMultiplier = 1f,
-			fadeDuration = 0.1f
+			highlightedColor = new Color(0.96f, 0.96f, 0.96f)
 		};
 	}
 
 	[Serializable]
 	public class AnimationTriggers
 	{
-		public string normalTrigger = "Normal";
 		public string highlightedTrigger = "Highlighted";
-		public string pressedTrigger = "Pressed";
-		public string disabledTrigger = "Disabled";
 	}
 
 	public class Selectable : MonoBehaviour
@@ -119,7 +106,6 @@ namespace UnityEngine.UI
 		public class OptionData
 		{
 			public string text;
-			public Sprite image;
 			public OptionData() { }
 			public OptionData(string text) { this.text = text; }
 		}
