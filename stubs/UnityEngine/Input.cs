@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Input (stubs/): touches, mouse, keys, virtual buttons and axes, all from state the host sets.
+// Stand-in for the Unity engine's Input (stubs/): touches, mouse, keys and virtual buttons from state the host sets; the phone has no mouse and no axis moves.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,38 +18,34 @@ namespace UnityEngine
 	{
 		internal static Touch[] touchState;
 		internal static Vector3 mouse;
-		internal static bool mouseHere;
 		internal static bool pointerOverUI;
 		internal static string[] joysticks;
 		internal static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
 		internal static readonly HashSet<KeyCode> keyHeld = new HashSet<KeyCode>();
 		internal static readonly HashSet<string> buttonHeld = new HashSet<string>(), buttonDown = new HashSet<string>();
-		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
 		static Input() { Defaults(); }
 		internal static void Defaults()
 		{
 			touchState = new Touch[0];
 			mouse = Vector3.zero;
-			mouseHere = false;
 			pointerOverUI = false;
 			joysticks = new string[0];
 			mouseHeld.Clear(); mouseDown.Clear(); mouseUp.Clear();
 			keyHeld.Clear();
 			buttonHeld.Clear(); buttonDown.Clear();
-			axes.Clear();
 		}
 
 		public static Touch[] touches => (Touch[])touchState.Clone();
 		public static int touchCount => touchState.Length;
 		public static Touch GetTouch(int index) => touchState[index];
 		public static Vector3 mousePosition => mouse;
-		public static bool mousePresent => mouseHere;
+		public static bool mousePresent => false;
 		public static bool GetMouseButton(int button) => mouseHeld.Contains(button);
 		public static bool GetMouseButtonDown(int button) => mouseDown.Contains(button);
 		public static bool GetMouseButtonUp(int button) => mouseUp.Contains(button);
 		public static string[] GetJoystickNames() => (string[])joysticks.Clone();
-		public static float GetAxisRaw(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static float GetAxisRaw(string axisName) => 0f;
 		public static bool GetButton(string buttonName) => buttonHeld.Contains(buttonName);
 		public static bool GetButtonDown(string buttonName) => buttonDown.Contains(buttonName);
 		public static bool GetKey(KeyCode key) => keyHeld.Contains(key);
