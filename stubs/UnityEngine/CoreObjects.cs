@@ -106,12 +106,12 @@ namespace UnityEngine
 			foreach (Component c in komponenty) if (c is T t && !c.destroyed) return t;
 			return default(T);
 		}
-		public Component GetComponent(Type typ)
+		internal Component GetComponent(Type typ)
 		{
 			foreach (Component c in komponenty) if (typ.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() { return komponenty.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+		internal T[] GetComponents<T>() { return komponenty.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
@@ -126,7 +126,7 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type typ) { return World.PridejKomponentu(this, typ); }
+		internal Component AddComponent(Type typ) { return World.PridejKomponentu(this, typ); }
 
 		public static GameObject Find(string name) { return World.AktivniObjekty().FirstOrDefault(g => g.name == name); }
 		public static GameObject FindGameObjectWithTag(string tag) { return World.AktivniObjekty().FirstOrDefault(g => g.tag == tag); }
