@@ -107,9 +107,8 @@ public class PlatformyManager : MonoBehaviour {
 		// Substring match on the model name, and it is case sensitive.
 		_shield = SystemInfo.deviceModel.Contains("SHIELD");
 
-		// On tvOS the Android check is skipped because of the short-circuit. Elsewhere it always
-		// runs the Java calls.
-		if (Application.platform == RuntimePlatform.tvOS || TestAndroidTV())
+		// The Java calls of the Android check run on Android only.
+		if (Application.platform == RuntimePlatform.tvOS || (Application.platform == RuntimePlatform.Android && TestAndroidTV()))
 		{
 			_tv = true;
 

@@ -273,6 +273,7 @@ public class SluzbyTests : Zaklad
 		Assert.False(PlatformyManager.MamShield);
 		Assert.False(PlatformyManager.MamTV);
 		Assert.Equal(new[] { "WebGL" }, Typy());
+		Assert.True(Vypsano("[Device Model] Shield"));
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Android Java bridge (AndroidJavaClass/AndroidJavaObject): models only the Java names the game uses.
+// Stand-in for the Unity engine's Android Java bridge (AndroidJavaClass/AndroidJavaObject): models only the Java names the game uses; off Android there is no Java VM.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,6 +108,7 @@ namespace UnityEngine
 
 		static string Known(string className)
 		{
+			if (Application.platform != RuntimePlatform.Android) throw new AndroidJavaException("no Java VM on " + Application.platform);
 			if (!statics.ContainsKey(className)) throw NoClass(className);
 			return className;
 		}
