@@ -96,7 +96,9 @@ public class GUIJazykVyber : MonoBehaviour
 
         for (int i = 0; i < indexJazyka.Count; i++)
         {
-            if (GUILokalizaceManager.soucasnyJazyk == GUILokalizaceManager.instance.systemovyJazyk[indexJazyka[i]])
+            SystemLanguage jazyk = GUILokalizaceManager.instance.systemovyJazyk[indexJazyka[i]];
+            // Any Chinese variant selects the one Chinese option.
+            if (GUILokalizaceManager.soucasnyJazyk == jazyk || (GUILokalizaceManager.instance.CinskyJazyk && (jazyk == SystemLanguage.ChineseSimplified || jazyk == SystemLanguage.ChineseTraditional || jazyk == SystemLanguage.Chinese)))
             {
                 dropdown.value = i;
             }

@@ -219,7 +219,7 @@ public class GUIZobrazSchovej : MonoBehaviour {
                 if (PlatformyManager.MamTV) return true;
                 break;
             case Podminky.AndroidTV:
-                if (PlatformyManager.MamTV) return true;
+                if (PlatformyManager.MamTV && Application.platform == RuntimePlatform.Android) return true;
                 break;
             case Podminky.AppleTV:
                 if (PlatformyManager.MamTV) {
@@ -280,7 +280,7 @@ public class GUIZobrazSchovej : MonoBehaviour {
                 }
                 break;
             case Podminky.Android:
-                if (!PlatformyManager.MamTV) {
+                if (Application.platform == RuntimePlatform.Android && !PlatformyManager.MamTV) {
                     return true;
                 }
                 break;

@@ -102,6 +102,10 @@ public class GuiTests : Zaklad
 		Host.Step();
 		Assert.Equal(2, stavby);
 		Assert.Equal(ChineseSimplified, GUILokalizaceManager.soucasnyJazyk);
+		PlayerPrefs.SetInt("JazykNastaven", 3);
+		Host.Reset(true);
+		Jazyky();
+		Assert.Equal("Chinese", d.captionText.text);
 	}
 
 	GameObject dotyk, tlac;
@@ -206,6 +210,9 @@ public class GuiTests : Zaklad
 		Assert.True(V(A((false, P.Gyroscope), (true, P.Gamepad))));
 		Assert.True(V(A((false, P.Gamepad)), A((false, P.Mobil))));
 		Assert.False(V(A((false, P.Gamepad)), A()));
+		Assert.True(V(A((false, P.Android))));
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Assert.False(V(A((false, P.Android))));
 		Host.SetJoysticks("Gamepad");
 		Assert.True(V(A((false, P.Gyroscope), (false, P.Gamepad))));
 	}
