@@ -55,13 +55,12 @@ public class ReklamaRewardManager : MonoBehaviour {
 	}
 
 	void Start () {
+		OnLevelWasLoaded();
 	}
 
 	void OnLevelWasLoaded()
     {
-		// The list is chosen anew on every scene load and the cursor is reset. Before the first
-		// load it is unset, so MamNastavenouReklamu and ZobrazRewardReklamu depend on
-		// OnLevelWasLoaded having run.
+		// The list is chosen at Start and anew on every scene load, and the cursor is reset.
 		if (PlatformyManager.MamTV) 
 		{
 			rewardReklamaPouzita = rewardReklamaTV;

@@ -29,6 +29,10 @@ public class ReklamaRewardTlacitko : MonoBehaviour {
 		{
 			NastavProvadeniHned ();
 		}
+		else if (PlatformyManager.MamVR && ((VRDostaneRewardAndroid && Application.platform == RuntimePlatform.Android) || (VRDostaneRewardIOS && Application.platform == RuntimePlatform.IPhonePlayer)))
+		{
+			NastavProvadeniHned ();
+		}
 		else 
         {
 			ReklamaRewardManager.instance.ZobrazRewardReklamu();

@@ -160,7 +160,6 @@ public class ReklamyTests : Zaklad
 	public void Job27_Reward_PresUnityAdsSHudbou()
 	{
 		Svet();
-		Nacti();
 		var t = Tlacitko();
 		t.Proved();
 		Assert.False(hm.audioSource.isPlaying);
@@ -170,7 +169,8 @@ public class ReklamyTests : Zaklad
 		Assert.True(hm.audioSource.isPlaying);
 		Assert.Equal(new[] { "a", "b" }, hm.audioSource.played);
 		Assert.True(t.schovejDostaneReward.activeSelf);
-		t.Proved();
+		Nacti();
+		Tlacitko().Proved();
 		Host.Wait(0.1f);
 		Assert.Equal(2, odmena);
 		Assert.Equal(2, Advertisement.Shown.Count);
