@@ -283,10 +283,14 @@ public class PanelManager : MonoBehaviour {
             if (p.VR.schovejKurzor == false && p.VR.tlacitkoJeEscapeButton == false && p.VR.GUITransformace.Length == 0)
             {
                 // Runs only while every VR field still holds its default, so it cannot overwrite
-                // VR settings made later in the inspector.
+                // VR settings made later in the inspector; the old fields are cleared once moved.
                 p.VR.schovejKurzor = p.schovejKurzorVR;
                 p.VR.tlacitkoJeEscapeButton = p.triggerJeEscapeButton;
                 p.VR.GUITransformace = p.GUITransformace;
+
+                p.schovejKurzorVR = false;
+                p.triggerJeEscapeButton = false;
+                p.GUITransformace = string.Empty;
             }
 
             /* Zvuk */
@@ -296,16 +300,23 @@ public class PanelManager : MonoBehaviour {
                 p.zvuk.deaktivace = p.bezZvuku;
                 p.zvuk.vyber = p.audioHighlight;
                 p.zvuk.vyberExit = p.audioHighlightExit;
+
+                p.bezZvuku = false;
+                p.audioHighlight = null;
+                p.audioHighlightExit = null;
             }
 
             /* Reklama */
 
             if (p.reklamaZobrazeni.aktivni == false && p.reklamaZobrazeni.cas == 0f)
             {
-                // A panel with ads switched off and a time of 0 is indistinguishable from an
-                // unmigrated one, so the old values are copied again on each validation.
+                // A panel with ads switched off and a time of 0 looks unmigrated, so the old
+                // values are cleared once copied and a later validation copies nothing back.
                 p.reklamaZobrazeni.aktivni = p.reklama;
                 p.reklamaZobrazeni.cas = p.reklamaCas;
+
+                p.reklama = false;
+                p.reklamaCas = 0f;
             }
         }
     }

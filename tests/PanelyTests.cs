@@ -41,6 +41,14 @@ public class PanelyTests : Zaklad
 		Assert.Equal(new[] { true, false, false }, Stav(a, b, c));
 		Host.Press(t);
 		Assert.Equal(new[] { false, true, false }, Stav(a, b, c));
+		// The editor's validation moves a panel's old ad, sound and VR flags once; unticked later, they stay off
+		var validuj = typeof(PanelManager).GetMethod("OnValidate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		p[1].reklama = p[1].bezZvuku = p[1].schovejKurzorVR = true;
+		validuj.Invoke(pm, null);
+		Assert.True(p[1].reklamaZobrazeni.aktivni && p[1].zvuk.deaktivace && p[1].VR.schovejKurzor);
+		p[1].reklamaZobrazeni.aktivni = p[1].zvuk.deaktivace = p[1].VR.schovejKurzor = false;
+		validuj.Invoke(pm, null);
+		Assert.False(p[1].reklamaZobrazeni.aktivni || p[1].zvuk.deaktivace || p[1].VR.schovejKurzor);
 	}
 
 	[Fact]
