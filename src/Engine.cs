@@ -38,7 +38,7 @@ public class Engine : MonoBehaviour
 
     /// <summary>
     /// spustOdpocet starts on the first tap in 30-second mode. ukonci30 blocks further counting
-    /// once time runs out. Mode30Sec clears both.
+    /// once time runs out. Mode30Sec clears both; ModeUnlimited stops the countdown.
     /// </summary>
     bool spustOdpocet, ukonci30;
 	int pocetZmacknuti30;
@@ -155,6 +155,8 @@ public class Engine : MonoBehaviour
 	void ModeUnlimited()
 	{
 		animator.SetTrigger("PrepinacUnlimited");
+
+		spustOdpocet = false;
 
 		textPocetZmacknuti.text = EncryptedPlayerPrefs.GetInt("pocetZmacknuti").ToString();
 

@@ -609,13 +609,13 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		if(diakritikaFont)
 		{
-			preklady.SP = "GRABACION DE\nVIDEO\n<color=green>DESACTIVADA</color>";
-			preklady.PT = "GRAVAÇÃO DE\nVÍDEO\n<color=green>DESATIVADO</color>";
+			preklady.SP = "GRABACION DE\nVIDEO\n<color=red>DESACTIVADA</color>";
+			preklady.PT = "GRAVAÇÃO DE\nVÍDEO\n<color=red>DESATIVADO</color>";
 		}
 		else
 		{
-			preklady.SP = "GRABACION DE\nVIDEO\n<color=green>DESACTIVADA</color>";
-			preklady.PT = "GRAVACAO DE\nVIDEO\n<color=green>DESATIVADO</color>"; //ok
+			preklady.SP = "GRABACION DE\nVIDEO\n<color=red>DESACTIVADA</color>";
+			preklady.PT = "GRAVACAO DE\nVIDEO\n<color=red>DESATIVADO</color>"; //ok
 		}
 
 		preklady.JP = "ビデオ\n録画が\n<color=red>無効</color>です";

@@ -73,7 +73,7 @@ public class SdileniManager : MonoBehaviour {
 
         // Example: "Beat my record!" with a link becomes "Beat my record! <link>". An empty link
         // leaves a trailing space.
-        if (pridejOdkaz) zpravy += " " + odkazAndroid;
+        if (pridejOdkaz) zpravy += " " + (Application.platform == RuntimePlatform.IPhonePlayer ? odkazIos : odkazAndroid);
 
         // Returns before any Java call, because the Android classes are not available in the
         // editor.
@@ -116,8 +116,8 @@ public class SdileniManager : MonoBehaviour {
     void SchovejTlacitka() {
         if (tlacitko != null) tlacitko.SetActive(false);
 
-        // A null entry in the list throws here and stops the remaining buttons from being hidden.
-        foreach (GameObject t in tlacitka) t.SetActive(false);
+        // Null entries are skipped.
+        foreach (GameObject t in tlacitka) if (t != null) t.SetActive(false);
     }
 
     // Pridani na pole vsechny inputy co jsou skryte pro kompatibilitu old verze

@@ -453,11 +453,11 @@ public class SelfPromoManager : MonoBehaviour {
         // Image is shown only when the download has finished.
         if ( wwwTexture != null && wwwTexture.isDone ) {
             
-            // Height-matched scaler: width = refX * w/h, height = refX; e.g. a 2:1 image at
-            // reference width 1080 gives 2160 x 1080.
+            // Height-matched scaler: width = refY * w/h, height = refY; e.g. a 2:1 image at
+            // reference height 1080 gives 2160 x 1080.
             if ( scaler.matchWidthOrHeight == 1f ) {
                 float deleni = (float)wwwTexture.texture.width / (float)wwwTexture.texture.height;
-                KampanZobrazObrazek(new Vector2(scaler.referenceResolution.x * deleni, scaler.referenceResolution.x));
+                KampanZobrazObrazek(new Vector2(scaler.referenceResolution.y * deleni, scaler.referenceResolution.y));
             }
             else {
                 // Width-matched scaler: width = refX, height = refX * h/w; a 2:1 image at 1080
@@ -608,6 +608,11 @@ public class SelfPromoManager : MonoBehaviour {
     }
 
     bool ZobrazIkonkuPodlePlatformy ( string[] sloupce ) {
+
+        // A row with fewer than seven columns, such as a trailing empty line, is not listed.
+        if ( sloupce.Length < 7 ) {
+            return false;
+        }
 
         //Nezobrazuj Hru
         if ( sloupce[1].ToUpper() == nezobrazujHru.ToUpper() ) {
