@@ -221,6 +221,8 @@ public class KvalitaManager : MonoBehaviour
                             b.enabled = false;
                             b.profile = null;
                         }
+                        // A set without a profile has nothing for its overrides to edit.
+                        continue;
                     }
 
                     // These toggles edit the shared profile asset itself, so the change affects
@@ -484,6 +486,7 @@ public class KvalitaManager : MonoBehaviour
     void OnLevelWasLoaded()
     {
         fogZjisten = false;
+        Init = false;
         Start();
     }
 }

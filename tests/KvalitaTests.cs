@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.PostProcessing;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static KvalitaManager.Stupne;
@@ -101,6 +102,13 @@ public class KvalitaTests : Zaklad
 		var pp = cam.GetComponent<PostProcessingBehaviour>();
 		Assert.True(pp.enabled);
 		Assert.Same(prof, pp.profile);
+		// A manager kept across scene loads applies the level again in the next scene
+		Object.DontDestroyOnLoad(km.gameObject);
+		KvalitaSystem.instance.StupenGrafiky = 0;
+		Host.RegisterScene("Level", () => { });
+		SceneManager.LoadScene("Level");
+		Host.Step();
+		Assert.Equal(0, QualitySettings.GetQualityLevel());
 	}
 
 	[Fact]
@@ -119,6 +127,9 @@ public class KvalitaTests : Zaklad
 		Assert.False(cam.GetComponent<PostProcessingBehaviour>().enabled);
 		Assert.Equal("0", hodnota.text);
 		Assert.False(jenDesktop.activeSelf);
+		km.stupne[1].efekty[0].efektyOverride.bloom = Efekty.PPOverrideNastaveni.PPOverride.Aktivni;
+		km.NastavGrafiku(1);
+		Assert.Equal(new[] { true, false, false, false }, Zapnute);
 		Spust(2, extremni: true);
 		Assert.Equal(new[] { false, false, true, true }, Zapnute);
 		Assert.True(jenDesktop.activeSelf);
