@@ -232,6 +232,8 @@ public class KvalitaSystem : MonoBehaviour
             // The counter grows on every launch until BezpecnaKvalitaProsla sets the key that ends
             // this check.
             PlayerPrefs.SetInt("bezpecnaKvalita_pocetSpusteni", PlayerPrefs.GetInt("bezpecnaKvalita_pocetSpusteni") + 1);
+            // Written at once, so a launch that crashes before a normal quit is still counted.
+            PlayerPrefs.Save();
         }
     }
 
@@ -303,10 +305,8 @@ public class KvalitaSystem : MonoBehaviour
             {
                 dosazenyStupen = ClampDosazenyStupen(dosazenyStupen, minimum.desktop, maximum.desktop);
 
-                // dosazenyStupen indexes defaultniGrafika directly, so it must stay below its
-                // length after clamping. An empty array throws here, because only the mobile
-                // branch guards against that.
-                StupenGrafiky = defaultniGrafika[dosazenyStupen].desktopGrafika;
+                // A minimum past the table takes its last tier; an empty table gives level 0.
+                StupenGrafiky = defaultniGrafika.Length == 0 ? 0 : defaultniGrafika[Mathf.Min(dosazenyStupen, defaultniGrafika.Length - 1)].desktopGrafika;
             }
             else
             {
@@ -333,7 +333,7 @@ public class KvalitaSystem : MonoBehaviour
                 }
                 else
                 {
-                    StupenGrafiky = defaultniGrafika[dosazenyStupen].mobilniGrafika;
+                    StupenGrafiky = defaultniGrafika[Mathf.Min(dosazenyStupen, defaultniGrafika.Length - 1)].mobilniGrafika;
                 }
             }
 

@@ -104,6 +104,7 @@ public class SystemTests : Zaklad
 		Assert.Equal(3, Omez(true, 2400, 1, 3));
 		Assert.Equal(2, Omez(true, 500, 2, 4));
 		Assert.Equal(4, Omez(true, 2400, 1, 4));
+		Assert.Equal(4, Omez(true, 500, 5, 5));
 		Assert.Equal(1, Omez(false, 2400, 1, 1));
 		Assert.Equal(2, Omez(false, 1400, 1, 3));
 	}

@@ -67,6 +67,7 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
+		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 	}
 

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Data[key] = value; Save(); }
 		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
 
-		internal static void Save()
+		public static void Save()
 		{
 			var sb = new StringBuilder();
 			foreach (var kv in Data)
