@@ -176,6 +176,8 @@ public class KvalitaOvladani : MonoBehaviour
                 kvalitaManager.NastavGrafiku();
             }
 
+            OkamziteNastav();
+
             if (nastaveniSchovejCoroutine != null)
             {
                 StopCoroutine(nastaveniSchovejCoroutine);
