@@ -102,12 +102,12 @@ public class GUIZobrazSchovej : MonoBehaviour {
         if (testujNacteni) {
             // Example: object "Menu", zobraz[0] "Hint", empty schovej gives "Menu_Hint".
             // Components with matching names share one counter.
-            string nazevKey = gameObject.name.ToString();
+            string nazevKey = gameObject.name;
             if (zobraz.Count > 0) {
-                nazevKey = nazevKey + "_" + zobraz[0].name.ToString();
+                nazevKey = nazevKey + "_" + zobraz[0].name;
             }
             if (schovej.Count > 0) {
-                nazevKey = nazevKey + "_" + schovej[0].name.ToString();
+                nazevKey = nazevKey + "_" + schovej[0].name;
             }
 
             PlayerPrefs.SetInt(nazevKey, PlayerPrefs.GetInt(nazevKey) + 1);

@@ -295,7 +295,7 @@ public class KvalitaManager : MonoBehaviour
         // Zakladni set is used instead.
         bool proveden = false;
 
-        string dVersion = SystemInfo.graphicsDeviceVersion.ToString();
+        string dVersion = SystemInfo.graphicsDeviceVersion;
 
         if (stupenNastaveni.efekty.Length > 0)
         {

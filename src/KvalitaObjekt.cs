@@ -35,7 +35,7 @@ public class KvalitaObjekt : MonoBehaviour
     {
         bool nasledujici = true;
 
-        if (objekt == null) { objekt = this.gameObject; }
+        if (objekt == null) { objekt = gameObject; }
 
         // Desktop-only objects are hidden on non-desktop devices unless extreme mode is on, which
         // lets a mobile device keep them.

@@ -202,7 +202,7 @@ public class NactiScenu : MonoBehaviour {
             // No separator follows the searched object. Example:
             // "InitMenu_InitLevel_<current>_SYSTEMLoader_Level1".
             klicProvedeniJednou += hledanyObjekt.Replace(" ", "_");
-            klicProvedeniJednou += this.gameObject.name + "_" + SceneManager.GetActiveScene().name;
+            klicProvedeniJednou += gameObject.name + "_" + SceneManager.GetActiveScene().name;
         }
     }
 
@@ -229,8 +229,8 @@ public class NactiScenu : MonoBehaviour {
         // The PlayerPrefs flag "scene_object" persists across launches. Debug forces a replay, but
         // only in the editor. With debug on and aktivni off, only the flag is written and nothing
         // loads.
-        if (nactiJednou.debug || (nactiJednou.aktivni && PlayerPrefs.GetInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "_" + this.gameObject.name) != 1)) {
-            PlayerPrefs.SetInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "_" + this.gameObject.name, 1);
+        if (nactiJednou.debug || (nactiJednou.aktivni && PlayerPrefs.GetInt(SceneManager.GetActiveScene().name + "_" + gameObject.name) != 1)) {
+            PlayerPrefs.SetInt(SceneManager.GetActiveScene().name + "_" + gameObject.name, 1);
 
             if (nactiJednou.aktivni) {
                 SceneManager.LoadScene(nactiJednou.scena);
@@ -273,7 +273,7 @@ public class NactiScenu : MonoBehaviour {
             nactiJednou.aktivni = true;
             nactiJednou.scena = nactenaScenaJednou;
             nactenaScenaJednou = "CONVERTED";
-            print("NactiScenu: Converted | " + this.gameObject.name);
+            print("NactiScenu: Converted | " + gameObject.name);
         }
     }
 }

@@ -190,7 +190,7 @@ public class PanelManager : MonoBehaviour {
 		{
 			// Only the first panel with a matching name is changed, so a duplicate name later in
 			// the list never gets the method.
-			if (panel.panel.name.ToString() == jmenoPanelu)
+			if (panel.panel.name == jmenoPanelu)
 			{
 				if (pridejMetodu)
 				{
@@ -369,7 +369,7 @@ public class PanelManager : MonoBehaviour {
         // in panely wins.
         foreach (Panely panel in panely)
         {
-            if (panel.panel.name.ToString() == jmenoPanelu)
+            if (panel.panel.name == jmenoPanelu)
             {
                 return panel.panel;
             }

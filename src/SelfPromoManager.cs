@@ -456,13 +456,13 @@ public class SelfPromoManager : MonoBehaviour {
             // Height-matched scaler: width = refY * w/h, height = refY; e.g. a 2:1 image at
             // reference height 1080 gives 2160 x 1080.
             if ( scaler.matchWidthOrHeight == 1f ) {
-                float deleni = (float)wwwTexture.texture.width / (float)wwwTexture.texture.height;
+                float deleni = (float)wwwTexture.texture.width / wwwTexture.texture.height;
                 KampanZobrazObrazek(new Vector2(scaler.referenceResolution.y * deleni, scaler.referenceResolution.y));
             }
             else {
                 // Width-matched scaler: width = refX, height = refX * h/w; a 2:1 image at 1080
                 // gives 1080 x 540.
-                float deleni = (float)wwwTexture.texture.height / (float)wwwTexture.texture.width;
+                float deleni = (float)wwwTexture.texture.height / wwwTexture.texture.width;
                 KampanZobrazObrazek(new Vector2(scaler.referenceResolution.x, scaler.referenceResolution.x * deleni));
             }
 
@@ -555,17 +555,17 @@ public class SelfPromoManager : MonoBehaviour {
 
             ikonSP.text.font = font;
 
-            if (polozka[6].ToString().Contains("VR")) {
+            if (polozka[6].Contains("VR")) {
                 ikonSP.ikonkaVR.SetActive(true);
             } else {
                 ikonSP.ikonkaVR.SetActive(false);
             }
 
             if (nadpisUpper) {
-                ikonSP.text.text = "<size=" + velikostNadpisu + ">" + polozka[1].ToString().ToUpper() + "</size>\n";
+                ikonSP.text.text = "<size=" + velikostNadpisu + ">" + polozka[1].ToUpper() + "</size>\n";
             }
             else {
-                ikonSP.text.text = "<size=" + velikostNadpisu + ">" + polozka[1].ToString() + "</size>\n";
+                ikonSP.text.text = "<size=" + velikostNadpisu + ">" + polozka[1] + "</size>\n";
             }
 
             //Popisek
@@ -583,14 +583,14 @@ public class SelfPromoManager : MonoBehaviour {
             // the manager's listed system languages.
             if ( !nastavJazykK || GUILokalizaceManager.soucasnyJazyk == SystemLanguage.English ) {
                 if (popisUpper) {
-                    ikonSP.text.text += "<size=" + velikostPopisku + ">" + polozka[2].ToString().ToUpper() + "</size>";
+                    ikonSP.text.text += "<size=" + velikostPopisku + ">" + polozka[2].ToUpper() + "</size>";
                 } else {
-                    ikonSP.text.text += "<size=" + velikostPopisku + ">" + polozka[2].ToString() + "</size>";
+                    ikonSP.text.text += "<size=" + velikostPopisku + ">" + polozka[2] + "</size>";
                 }
             }
 
             //Web
-            ikonSP.webAdresa = polozka[3].ToString();
+            ikonSP.webAdresa = polozka[3];
 
             print("SelfPromo: Nacitam " + ikonSP.webAdresa);
         }
@@ -620,12 +620,12 @@ public class SelfPromoManager : MonoBehaviour {
         }
 
         // On TV only rows tagged TV are listed.
-        if ( PlatformyManager.MamTV && !sloupce[6].ToString().Contains("TV")) {
+        if ( PlatformyManager.MamTV && !sloupce[6].Contains("TV")) {
             return false;
         }
 
         // Rows without a store link are not listed.
-        if ( sloupce[3].ToString().Length == 0 ) {
+        if ( sloupce[3].Length == 0 ) {
             return false;
         }
 
