@@ -53,18 +53,18 @@ public class GUIJazykVyber : MonoBehaviour
 
     void Start ()
     {
-        bool chineseHns = false;
+        bool cinstinaPridana = false;
 
         foreach (SystemLanguage jazyk in GUILokalizaceManager.instance.systemovyJazyk)
         {
-            Dropdown.OptionData vD = null;
+            Dropdown.OptionData moznost = null;
 
         
             // All Chinese variants collapse into one "Chinese" option, placed at the first one
             // encountered.
             if (jazyk == SystemLanguage.ChineseSimplified || jazyk == SystemLanguage.ChineseTraditional || jazyk == SystemLanguage.Chinese)
             {
-                if (chineseHns)
+                if (cinstinaPridana)
                 {
                     continue;
                 }
@@ -73,24 +73,24 @@ public class GUIJazykVyber : MonoBehaviour
 
                 if (toUpper)
                 {
-                    vD = new Dropdown.OptionData ("CHINESE");
+                    moznost = new Dropdown.OptionData ("CHINESE");
                 }
                 else
                 {
-                    vD = new Dropdown.OptionData("Chinese");
+                    moznost = new Dropdown.OptionData("Chinese");
                 }
-                chineseHns = true;
+                cinstinaPridana = true;
 
             }
             else if (toUpper)
             {
-                vD = new Dropdown.OptionData(jazyk.ToString().ToUpper());
+                moznost = new Dropdown.OptionData(jazyk.ToString().ToUpper());
             }
             else
             {
-                vD = new Dropdown.OptionData(jazyk.ToString());
+                moznost = new Dropdown.OptionData(jazyk.ToString());
             }
-            dropdown.options.Add(vD);
+            dropdown.options.Add(moznost);
             indexJazyka.Add(System.Array.IndexOf(GUILokalizaceManager.instance.systemovyJazyk, jazyk));
         }
 
