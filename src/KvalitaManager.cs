@@ -114,10 +114,10 @@ public class KvalitaManager : MonoBehaviour
         {
             KvalitaSystem.instance.StupenGrafiky = vynucena;
 
-            KvalitaOvladani k = FindObjectOfType<KvalitaOvladani>();
-            if (k != null)
+            KvalitaOvladani ovladani = FindObjectOfType<KvalitaOvladani>();
+            if (ovladani != null)
             {
-                k.OnEnable();
+                ovladani.OnEnable();
             }
         }
 
@@ -180,46 +180,46 @@ public class KvalitaManager : MonoBehaviour
     /// Applies the effect set's profile to every listed camera, or disables post-processing on them
     /// when given null or a set without a profile.
     /// </summary>
-    void NastavProfil(Stupne.Efekty efektyOverride)
+    void NastavProfil(Stupne.Efekty efekty)
     {
         if (kamera != null && kamera.Length > 0)
         {
             foreach (Camera cam in kamera)
             {
-                PostProcessingBehaviour b = cam.GetComponent<PostProcessingBehaviour>();
+                PostProcessingBehaviour ppBehaviour = cam.GetComponent<PostProcessingBehaviour>();
 
-                if (efektyOverride == null)
+                if (efekty == null)
                 {
-                    if (b != null)
+                    if (ppBehaviour != null)
                     {
-                        b.enabled = false;
-                        b.profile = null;
+                        ppBehaviour.enabled = false;
+                        ppBehaviour.profile = null;
                     }
                     continue;
                 }
                 else
                 {
-                    PostProcessingProfile prof = efektyOverride.profil;
+                    PostProcessingProfile prof = efekty.profil;
 
-                    if (efektyOverride != null && prof != null)
+                    if (efekty != null && prof != null)
                     {
-                        if (b == null)
+                        if (ppBehaviour == null)
                         {
-                            b = cam.gameObject.AddComponent<PostProcessingBehaviour>();
-                            b.profile = prof;
+                            ppBehaviour = cam.gameObject.AddComponent<PostProcessingBehaviour>();
+                            ppBehaviour.profile = prof;
                         }
                         else
                         {
-                            b.enabled = true;
-                            b.profile = prof;
+                            ppBehaviour.enabled = true;
+                            ppBehaviour.profile = prof;
                         }
                     }
                     else
                     {
-                        if (b != null)
+                        if (ppBehaviour != null)
                         {
-                            b.enabled = false;
-                            b.profile = null;
+                            ppBehaviour.enabled = false;
+                            ppBehaviour.profile = null;
                         }
                         // A set without a profile has nothing for its overrides to edit.
                         continue;
@@ -227,49 +227,49 @@ public class KvalitaManager : MonoBehaviour
 
                     // These toggles edit the shared profile asset itself, so the change affects
                     // every camera and scene using that profile.
-                    if (efektyOverride.efektyOverride.ambientOcclusion == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
+                    if (efekty.efektyOverride.ambientOcclusion == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
                     {
-                        efektyOverride.profil.ambientOcclusion.enabled = true;
+                        efekty.profil.ambientOcclusion.enabled = true;
                     }
-                    else if (efektyOverride.efektyOverride.ambientOcclusion == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
+                    else if (efekty.efektyOverride.ambientOcclusion == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
                     {
-                        efektyOverride.profil.ambientOcclusion.enabled = false;
-                    }
-
-                    if (efektyOverride.efektyOverride.bloom == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
-                    {
-                        efektyOverride.profil.bloom.enabled = true;
-                    }
-                    else if (efektyOverride.efektyOverride.bloom == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
-                    {
-                        efektyOverride.profil.bloom.enabled = false;
+                        efekty.profil.ambientOcclusion.enabled = false;
                     }
 
-                    if (efektyOverride.efektyOverride.colorGrading == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
+                    if (efekty.efektyOverride.bloom == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
                     {
-                        efektyOverride.profil.colorGrading.enabled = true;
+                        efekty.profil.bloom.enabled = true;
                     }
-                    else if (efektyOverride.efektyOverride.colorGrading == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
+                    else if (efekty.efektyOverride.bloom == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
                     {
-                        efektyOverride.profil.colorGrading.enabled = false;
-                    }
-
-                    if (efektyOverride.efektyOverride.grain == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
-                    {
-                        efektyOverride.profil.grain.enabled = true;
-                    }
-                    else if (efektyOverride.efektyOverride.grain == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
-                    {
-                        efektyOverride.profil.grain.enabled = false;
+                        efekty.profil.bloom.enabled = false;
                     }
 
-                    if (efektyOverride.efektyOverride.vignette == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
+                    if (efekty.efektyOverride.colorGrading == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
                     {
-                        efektyOverride.profil.vignette.enabled = true;
+                        efekty.profil.colorGrading.enabled = true;
                     }
-                    else if (efektyOverride.efektyOverride.vignette == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
+                    else if (efekty.efektyOverride.colorGrading == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
                     {
-                        efektyOverride.profil.vignette.enabled = false;
+                        efekty.profil.colorGrading.enabled = false;
+                    }
+
+                    if (efekty.efektyOverride.grain == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
+                    {
+                        efekty.profil.grain.enabled = true;
+                    }
+                    else if (efekty.efektyOverride.grain == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
+                    {
+                        efekty.profil.grain.enabled = false;
+                    }
+
+                    if (efekty.efektyOverride.vignette == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Aktivni)
+                    {
+                        efekty.profil.vignette.enabled = true;
+                    }
+                    else if (efekty.efektyOverride.vignette == Stupne.Efekty.PPOverrideNastaveni.PPOverride.Deaktivni)
+                    {
+                        efekty.profil.vignette.enabled = false;
                     }
                 }
             }

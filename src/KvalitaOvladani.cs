@@ -397,9 +397,9 @@ public class KvalitaOvladani : MonoBehaviour
         // New finds are merged with earlier ones and duplicates dropped, so repeated calls do not
         // grow the lists.
         kObjekty.AddRange(FindObjectsOfType<KvalitaObjekt>());
-        List<KvalitaObjekt> c = kObjekty.Distinct().ToList();
+        List<KvalitaObjekt> unikatniObjekty = kObjekty.Distinct().ToList();
         kObjekty.Clear();
-        kObjekty.AddRange(c);
+        kObjekty.AddRange(unikatniObjekty);
 
         for (int i = 0; i < kObjekty.Count; i++)
         {
@@ -412,9 +412,9 @@ public class KvalitaOvladani : MonoBehaviour
         }
 
         mObjekty.AddRange(FindObjectsOfType<KvalitaMaterial>());
-        List<KvalitaMaterial> d = mObjekty.Distinct().ToList();
+        List<KvalitaMaterial> unikatniMaterialy = mObjekty.Distinct().ToList();
         mObjekty.Clear();
-        mObjekty.AddRange(d);
+        mObjekty.AddRange(unikatniMaterialy);
 
         for (int i = 0; i < mObjekty.Count; i++)
         {
@@ -431,7 +431,7 @@ public class KvalitaOvladani : MonoBehaviour
         {
             NajdiKomponenty();
 
-            bool vynucena = false;
+            bool maDesktopEfekty = false;
             if (kvalitaManager != null)
             {
                 // The extreme toggle is usable only when the current level has a Desktop effect
@@ -440,13 +440,13 @@ public class KvalitaOvladani : MonoBehaviour
                 {
                     if (efekt.typGrafiky == KvalitaManager.Stupne.Efekty.TypGrafiky.Desktop)
                     {
-                        vynucena = true;
+                        maDesktopEfekty = true;
                         break;
                     }
                 }
             }
 
-            if (vynucena)
+            if (maDesktopEfekty)
             {
                 extreme.interactable = true;
             }

@@ -221,7 +221,7 @@ public class KvalitaSystem : MonoBehaviour
             // to 0.
             if (PlayerPrefs.GetInt("bezpecnaKvalita_pocetSpusteni") >= bezpecnaKvalita.pocetNezdaru)
             {
-                Transform bezpecnaKvalitaDialog = FindObjectOfType<DialogManager>().ZobrazDialog(FindObjectOfType<GUILokalizaceManager>().LokalizaceBezpecnaKvalitaSnizeno(), 4f, 300f, false, null, true, null, false);
+                FindObjectOfType<DialogManager>().ZobrazDialog(FindObjectOfType<GUILokalizaceManager>().LokalizaceBezpecnaKvalitaSnizeno(), 4f, 300f, false, null, true, null, false);
                 StupenGrafiky = 0;
                 // Marking the check as passed stops further counting, so the reduction happens at
                 // most once.
