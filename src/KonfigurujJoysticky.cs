@@ -25,7 +25,7 @@ public class KonfigurujJoysticky : MonoBehaviour {
     List<ColorBlock> colorBlock = new List<ColorBlock>();
     List<string> animationTrigger = new List<string>();
 
-    bool higlightUlozen = false;
+    bool highlightUlozen = false;
     bool highlightZrusen = false;
 
     [HideInInspector]
@@ -66,8 +66,8 @@ public class KonfigurujJoysticky : MonoBehaviour {
     public void NastavHighlight() {
         // Saved only on the first call, before anything is changed, so the restore gets the
         // Inspector values and not the cleared ones.
-        if (!higlightUlozen) {
-            higlightUlozen = true;
+        if (!highlightUlozen) {
+            highlightUlozen = true;
             UlozHighlight();
         }
 
@@ -109,9 +109,9 @@ public class KonfigurujJoysticky : MonoBehaviour {
                 i++;
             }
 
-            PanelManager p = FindObjectOfType<PanelManager>();
-            if (p != null && p.VratSoucasnyPanel() != null) {
-                p.ZobrazPanel(p.VratSoucasnyPanel().panel);
+            PanelManager panelManager = FindObjectOfType<PanelManager>();
+            if (panelManager != null && panelManager.VratSoucasnyPanel() != null) {
+                panelManager.ZobrazPanel(panelManager.VratSoucasnyPanel().panel);
             }
 
             highlightZrusen = false;

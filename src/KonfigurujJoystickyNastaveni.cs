@@ -76,10 +76,10 @@ public class KonfigurujJoystickyNastaveni : MonoBehaviour {
             if (Mathf.Abs(Input.GetAxisRaw("Horizontal")) > 0.1f || Mathf.Abs(Input.GetAxisRaw("Vertical")) > 0.1f) return true;
         }
 
-        string[] c = new string[] { "Submit", "Cancel" };
-        for (int i = 0, cnt = c.Length; i < cnt; i++) {
-            string s = c[i];
-            if (Input.GetButton(s)) return true;
+        string[] tlacitka = new string[] { "Submit", "Cancel" };
+        for (int i = 0, cnt = tlacitka.Length; i < cnt; i++) {
+            string tlacitko = tlacitka[i];
+            if (Input.GetButton(tlacitko)) return true;
         }
         return false;
     }
@@ -197,13 +197,13 @@ public class KonfigurujJoystickyNastaveni : MonoBehaviour {
             // Every entry must be assigned. Unlike the highlight lists, nulls are not skipped
             // here.
             for (int i = 0, cnt = KonfigurujJoysticky.instance.tlacitkoveGUI.Length; i < cnt; i++) {
-                GameObject t = KonfigurujJoysticky.instance.tlacitkoveGUI[i];
-                t.SetActive(tlacitkove);
+                GameObject gui = KonfigurujJoysticky.instance.tlacitkoveGUI[i];
+                gui.SetActive(tlacitkove);
             }
 
             for (int i = 0, cnt = KonfigurujJoysticky.instance.dotykoveGUI.Length; i < cnt; i++) {
-                GameObject t = KonfigurujJoysticky.instance.dotykoveGUI[i];
-                t.SetActive(!tlacitkove);
+                GameObject gui = KonfigurujJoysticky.instance.dotykoveGUI[i];
+                gui.SetActive(!tlacitkove);
             }
         }
     }

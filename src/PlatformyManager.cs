@@ -148,9 +148,9 @@ public class PlatformyManager : MonoBehaviour {
         if (typVylouceni == TypVylouceni.Vyloucene)
         {
             for (int i = 0, j = sceny.Length; i < j; i++) {
-                string x = sceny[i];
+                string scena = sceny[i];
 
-                if (aktualni == x)
+                if (aktualni == scena)
                 {
                     return;
                 }
@@ -161,9 +161,9 @@ public class PlatformyManager : MonoBehaviour {
         else if (typVylouceni == TypVylouceni.Zahrnute)
         {
             for (int i = 0, j = sceny.Length; i < j; i++) {
-                string x = sceny[i];
+                string scena = sceny[i];
 
-                if (aktualni == x)
+                if (aktualni == scena)
                 {
                     vypocitej = true;
                 }
