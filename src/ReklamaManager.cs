@@ -24,10 +24,10 @@ public class ReklamaManager : MonoBehaviour {
         public ReklamaTyp typReklamy;
 		public DostupnostReklamy dostupnostReklamy;
 
-        public ReklamaNastaveni(ReklamaTyp i, DostupnostReklamy d)
+        public ReklamaNastaveni(ReklamaTyp typ, DostupnostReklamy dostupnost)
         {
-            typReklamy = i;
-            dostupnostReklamy = d;
+            typReklamy = typ;
+            dostupnostReklamy = dostupnost;
         }
 		public enum DostupnostReklamy 
 		{
@@ -380,17 +380,17 @@ public class ReklamaManager : MonoBehaviour {
 		} 
 		else if (typVylouceni == TypVylouceni.Zahrnute) 
 		{
-			bool jeJeSceneTado = false;
+			bool scenaZahrnuta = false;
 			foreach (string s in sceny) 
 			{
 				if (sceneName == s) 
 				{
-					jeJeSceneTado = true;
+					scenaZahrnuta = true;
 					break;
 				}
 			}
 
-			if (!jeJeSceneTado) 
+			if (!scenaZahrnuta) 
 			{
 				print ("ReklamaManager: Scena neni zahrnuta | " + sceneName);
 				return false;

@@ -316,18 +316,18 @@ public class SelfPromoManager : MonoBehaviour {
             kampanManualneTlacitko.gameObject.SetActive(false);
         }
 
-        bool DeaktivujKampanJazykem = false;
+        bool kampanVypnutaJazykem = false;
         bool mozaikaPruchodnost = false;
 
         if ( ReklamaManager.instance != null && ReklamaManager.instance.JazykDeaktivace() && deaktivujKampanJazykem ) {
-            DeaktivujKampanJazykem = true;
+            kampanVypnutaJazykem = true;
         }
 
         bool kampanSmer = false;
 
         // The campaign is never scheduled on desktop, tvOS, without a campaign panel, or when the
         // language rule from ReklamaManager disables it.
-        if ( panelKampan != null && !DeaktivujKampanJazykem && !PlatformyManager.MamDesktop && !mozaikaPruchodnost && !kampanSmer && Application.platform != RuntimePlatform.tvOS) {
+        if ( panelKampan != null && !kampanVypnutaJazykem && !PlatformyManager.MamDesktop && !mozaikaPruchodnost && !kampanSmer && Application.platform != RuntimePlatform.tvOS) {
 
             if (GUILokalizaceManager.instance == null || !GUILokalizaceManager.instance.CinskyJazyk) {
                 // Hooks KampanZobraz to every display of the first panel (or the override panel).
@@ -371,8 +371,7 @@ public class SelfPromoManager : MonoBehaviour {
                 var kampan = new WWW(dataUrlKampan);
                 yield return kampan;
 
-                var txt = kampan.text;
-                var radkyKampan = txt.Split('\n');
+                var radkyKampan = kampan.text.Split('\n');
 
                 // Forcing the campaign only takes effect in the editor.
                 if (!Application.isEditor) {
@@ -569,19 +568,19 @@ public class SelfPromoManager : MonoBehaviour {
             }
 
             //Popisek
-            var nastavJazykK = false;
+            var jazykJeSystemovy = false;
             foreach (SystemLanguage j in GUILokalizaceManager.instance.systemovyJazyk) {
                 
 
                 if (j == GUILokalizaceManager.soucasnyJazyk) {
-                    nastavJazykK = true;
+                    jazykJeSystemovy = true;
                     break;
                 }
             }
 
             // The description is shown only in English or when the current language is not one of
             // the manager's listed system languages.
-            if ( !nastavJazykK || GUILokalizaceManager.soucasnyJazyk == SystemLanguage.English ) {
+            if ( !jazykJeSystemovy || GUILokalizaceManager.soucasnyJazyk == SystemLanguage.English ) {
                 if (popisUpper) {
                     ikonSP.text.text += "<size=" + velikostPopisku + ">" + polozka[2].ToUpper() + "</size>";
                 } else {
