@@ -107,8 +107,8 @@ public class NactiScenu : MonoBehaviour {
         NahradCurrent(scenaPridana);
 
         if (provedPouzeJednou) {
-            bool mnou = false;
-            if (provedPouzeJednouProvedeno.TryGetValue(klicProvedeniJednou, out mnou)) {
+            bool provedeno = false;
+            if (provedPouzeJednouProvedeno.TryGetValue(klicProvedeniJednou, out provedeno)) {
                 return;
             }
 
@@ -191,12 +191,12 @@ public class NactiScenu : MonoBehaviour {
     void NahradAutomatic() {
         if (provedPouzeJednou && klicProvedeniJednou == "<automatic>") {
             klicProvedeniJednou = string.Empty;
-            foreach (string neco in scenaNactena) {
-                klicProvedeniJednou += neco + "_";
+            foreach (string scena in scenaNactena) {
+                klicProvedeniJednou += scena + "_";
             }
 
-            foreach (string neco in scenaPridana) {
-                klicProvedeniJednou += neco + "_";
+            foreach (string scena in scenaPridana) {
+                klicProvedeniJednou += scena + "_";
             }
 
             // No separator follows the searched object. Example:
@@ -249,16 +249,16 @@ public class NactiScenu : MonoBehaviour {
             }
 
             if (scenaNactena.Count > 0) {
-                foreach (string neco in scenaNactena) {
-                    SceneManager.LoadScene(neco);
-                    print("Nacitam scenu: " + neco);
+                foreach (string scena in scenaNactena) {
+                    SceneManager.LoadScene(scena);
+                    print("Nacitam scenu: " + scena);
                 }
             }
 
             if (scenaPridana.Count > 0) {
-                foreach (string neco in scenaPridana) {
-                    SceneManager.LoadScene(neco, LoadSceneMode.Additive);
-                    print("Pridavam scenu: " + neco);
+                foreach (string scena in scenaPridana) {
+                    SceneManager.LoadScene(scena, LoadSceneMode.Additive);
+                    print("Pridavam scenu: " + scena);
                 }
             }
         }

@@ -22,7 +22,7 @@ public class VypnutiManager : MonoBehaviour
     [Tooltip("Pro tlacitko v menu\n\n- Schovam WebGL\n- Schovam mobilni VR (neni Standalone, DD - chce to review team)\n\n- Automaticky prida metodu vypnuti (kdyz tam neco neni)")]
     public Button[] vypnutiOkamzite;
 
-    private Coroutine testESCCortoutine;
+    private Coroutine testESCCoroutine;
 
 
     [Header("Fonty")]
@@ -124,14 +124,14 @@ public class VypnutiManager : MonoBehaviour
 
     void OnEnable()
     {
-        testESCCortoutine = StartCoroutine(TestESC());
+        testESCCoroutine = StartCoroutine(TestESC());
     }
 
     void OnDisable()
     {
-        if (testESCCortoutine != null)
+        if (testESCCoroutine != null)
         {
-            StopCoroutine(testESCCortoutine);
+            StopCoroutine(testESCCoroutine);
         }
     }
 
@@ -197,9 +197,9 @@ public class VypnutiManager : MonoBehaviour
             vS.highlightedSprite = null;
             buttonka.spriteState = vS;
 
-            ColorBlock var = buttonka.colors;
-            var.highlightedColor = var.normalColor;
-            buttonka.colors = var;
+            ColorBlock barvy = buttonka.colors;
+            barvy.highlightedColor = barvy.normalColor;
+            buttonka.colors = barvy;
         }
     }
 
