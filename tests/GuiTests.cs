@@ -13,7 +13,7 @@ using P = GUIZobrazSchovej.Podminky;
 public class GuiTests : Zaklad
 {
 	[Fact]
-	public void Job13_Lokalizace_JazykZarizeni()
+	public void Lokalizace_JazykZarizeni()
 	{
 		Application.systemLanguage = Czech;
 		GUILokalizaceManager m = null;
@@ -76,7 +76,7 @@ public class GuiTests : Zaklad
 	}
 
 	[Fact]
-	public void Job14_JazykVyber_UlozeniDialogARestart()
+	public void JazykVyber_UlozeniDialogARestart()
 	{
 		Jazyky();
 		Assert.Equal(new[] { "English", "Czech", "Chinese", "Japanese" }, d.options.Select(o => o.text));
@@ -134,7 +134,7 @@ public class GuiTests : Zaklad
 	static void Dotyk() { Host.SetTouches(new Touch()); Host.Step(); Host.SetTouches(); }
 
 	[Fact]
-	public void Job15_Ovladani_DotykATlacitko()
+	public void Ovladani_DotykATlacitko()
 	{
 		Ovladani();
 		Assert.False(Zvyrazneni);
@@ -176,7 +176,7 @@ public class GuiTests : Zaklad
 	}
 
 	[Fact]
-	public void Job16_ZobrazSchovej_SplnenoANesplneno()
+	public void ZobrazSchovej_SplnenoANesplneno()
 	{
 		GameObject x = null, y = null, u = null;
 		Scena(() =>
@@ -261,7 +261,7 @@ public class GuiTests : Zaklad
 	static void Klik() { Host.PressMouse(0); Host.Step(); Host.ReleaseMouse(0); Host.Step(); }
 
 	[Fact]
-	public void Job17_ZobrazJednou_PrvniSpusteniSchovaStisk()
+	public void ZobrazJednou_PrvniSpusteniSchovaStisk()
 	{
 		Jednou(j => j.zapauzuj = true);
 		Assert.Equal((true, false, 0f), (tut.activeSelf, pom.activeSelf, Time.timeScale));
@@ -312,7 +312,7 @@ public class GuiTests : Zaklad
 	}
 
 	[Fact]
-	public void Job19_ColliderTlacitko_StiskAUvolneni()
+	public void ColliderTlacitko_StiskAUvolneni()
 	{
 		Kostka();
 		Host.PressMouse(0);

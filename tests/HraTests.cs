@@ -1,4 +1,4 @@
-// The tap counter game (Engine and its scene, example/Sceny.cs): jobs 1-9 and the rules they rest on.
+// The tap counter game (Engine and its scene, example/Sceny.cs) and the rules it rests on.
 using System;
 using System.IO;
 using System.Linq;
@@ -51,7 +51,7 @@ public class HraTests : Zaklad
 	static string Zbyva => E.textCas.text;
 
 	[Fact]
-	public void Job1_Unlimited_TapyPricitajiACelkemVydrziRestart()
+	public void Unlimited_TapyPricitajiACelkemVydrziRestart()
 	{
 		Hra();
 		Tapni(3);
@@ -64,7 +64,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job2_30Sekund_OdpocetARekord()
+	public void Mod30Sekund_OdpocetARekord()
 	{
 		Hra();
 		Stiskni(Sceny.mode);
@@ -82,7 +82,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job3_Reset_NovyKlicSmazeObeSkore()
+	public void Reset_NovyKlicSmazeObeSkore()
 	{
 		PlayerPrefs.SetInt("Reset_2017", 1);
 		EncryptedPlayerPrefs.SetInt("pocetZmacknuti", 7);
@@ -96,7 +96,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job4_NejlepsiHraci_NacitaniPakSeznamy()
+	public void NejlepsiHraci_NacitaniPakSeznamy()
 	{
 		Hraci();
 		Sceny.Zaregistruj();
@@ -111,7 +111,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job5_Leaderboard_PoslaniPanelTabulkyAZpet()
+	public void Leaderboard_PoslaniPanelTabulkyAZpet()
 	{
 		Hraci();
 		Hra();
@@ -137,7 +137,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job6_Sdileni_ZpravaSOdkazemNaTelefon()
+	public void Sdileni_ZpravaSOdkazemNaTelefon()
 	{
 		Hra();
 		Tapni(2);
@@ -148,7 +148,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job7_JineHry_SeznamIkonOtevreniAZpet()
+	public void JineHry_SeznamIkonOtevreniAZpet()
 	{
 		Server();
 		Hra();
@@ -170,7 +170,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job8_Kampan_PoTretimZobrazeniObchodAZavre()
+	public void Kampan_PoTretimZobrazeniObchodAZavre()
 	{
 		Server();
 		Hra();
@@ -188,7 +188,7 @@ public class HraTests : Zaklad
 	}
 
 	[Fact]
-	public void Job9_Vypnuti_CancelDialogAnoReklamaKonec()
+	public void Vypnuti_CancelDialogAnoReklamaKonec()
 	{
 		Hra();
 		Esc();

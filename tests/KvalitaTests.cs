@@ -94,7 +94,7 @@ public class KvalitaTests : Zaklad
 	}
 
 	[Fact]
-	public void Job20_Kvalita_StupenPriStartuSceny()
+	public void Kvalita_StupenPriStartuSceny()
 	{
 		Spust(2);
 		Assert.Equal((4, 4, true), (QualitySettings.GetQualityLevel(), QualitySettings.antiAliasing, RenderSettings.fog));
@@ -138,7 +138,7 @@ public class KvalitaTests : Zaklad
 	}
 
 	[Fact]
-	public void Job21_KvalitaOvladani_TlacitkoNahoru()
+	public void KvalitaOvladani_TlacitkoNahoru()
 	{
 		Spust(1);
 		Assert.Equal("1", hodnota.text);

@@ -17,7 +17,7 @@ public class OstatniTests : Zaklad
 	}
 
 	[Fact]
-	public void Job30_Zvuk_AMetodyPoporade()
+	public void Zvuk_AMetodyPoporade()
 	{
 		Zvuk z = null;
 		MetodyManager m = null;
@@ -63,7 +63,7 @@ public class OstatniTests : Zaklad
 	}
 
 	[Fact]
-	public void Job31_Oznameni_TamAZpetPoOse()
+	public void Oznameni_TamAZpetPoOse()
 	{
 		SelfPromoOznameni h = null, v = null, stoji = null;
 		Scena(() =>
@@ -87,7 +87,7 @@ public class OstatniTests : Zaklad
 	}
 
 	[Fact]
-	public void Job32_Json_NullJeJSONNull()
+	public void Json_NullJeJSONNull()
 	{
 		const string text = "{\"a\":null,\"b\":[1,null],\"c\":\"null\"}";
 		JSONNode n = JSON.Parse(text);
@@ -100,7 +100,7 @@ public class OstatniTests : Zaklad
 	}
 
 	[Fact]
-	public void Job33_GooglePlayGames_StatusAHrac()
+	public void GooglePlayGames_StatusAHrac()
 	{
 		Assert.True(CommonTypesUtil.StatusIsSuccess(ResponseStatus.Success));
 		Assert.True(CommonTypesUtil.StatusIsSuccess(ResponseStatus.SuccessWithStale));

@@ -32,7 +32,7 @@ public class PanelyTests : Zaklad
 	static void Zpet() { Host.PressKey(KeyCode.Escape); Host.Step(); Host.ReleaseKey(KeyCode.Escape); }
 
 	[Fact]
-	public void Job12_Panely_JedenAktivni()
+	public void Panely_JedenAktivni()
 	{
 		Panely();
 		var t = Objekt<Button>("Dalsi", a);
@@ -121,7 +121,7 @@ public class PanelyTests : Zaklad
 	}
 
 	[Fact]
-	public void Job23_Kurzor_PodlePanelu()
+	public void Kurzor_PodlePanelu()
 	{
 		Panely();
 		p[1].schovejKurzor = true;
@@ -182,7 +182,7 @@ public class PanelyTests : Zaklad
 	}
 
 	[Fact]
-	public void Job18_Subpanel_JenVybrany()
+	public void Subpanel_JenVybrany()
 	{
 		GUISubpanel s = null;
 		GameObject x = null, y = null, z = null;

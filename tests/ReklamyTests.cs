@@ -60,7 +60,7 @@ public class ReklamyTests : Zaklad
 	}
 
 	[Fact]
-	public void Job26_Reklama_PriTretimNacteniJednaZaScenu()
+	public void Reklama_PriTretimNacteniJednaZaScenu()
 	{
 		Svet();
 		Nacti();
@@ -157,7 +157,7 @@ public class ReklamyTests : Zaklad
 	}
 
 	[Fact]
-	public void Job27_Reward_PresUnityAdsSHudbou()
+	public void Reward_PresUnityAdsSHudbou()
 	{
 		Svet();
 		var t = Tlacitko();
@@ -217,7 +217,7 @@ public class ReklamyTests : Zaklad
 	}
 
 	[Fact]
-	public void Job28_Dialog_ZaviraSePoCase()
+	public void Dialog_ZaviraSePoCase()
 	{
 		Svet();
 		var okno = dm.ZobrazDialog("Ahoj", 2f);

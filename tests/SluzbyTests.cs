@@ -48,7 +48,7 @@ public class SluzbyTests : Zaklad
 	static double? Postup(string id) { return GameServicesStandIn.Progress("player1", id); }
 
 	[Fact]
-	public void Job24_Prihlaseni_AutomatickyVMenu()
+	public void Prihlaseni_AutomatickyVMenu()
 	{
 		GameServicesStandIn.PlayerName = "Pavel";
 		HerniSluzbyManager hs = null;
@@ -130,7 +130,7 @@ public class SluzbyTests : Zaklad
 	}
 
 	[Fact]
-	public void Job25_Achievement_JednouAPoslanPredZobrazenim()
+	public void Achievement_JednouAPoslanPredZobrazenim()
 	{
 		AchievementyManager am = null;
 		Scena(() => { Objekt<GUILokalizaceManager>(); am = Achievementy(); Objekt<HerniSluzbyManager>().autoPrihlaseni.aktivni = false; }, "Menu");
@@ -248,7 +248,7 @@ public class SluzbyTests : Zaklad
 	static string[] Typy() { return Analytics.Recorded.Where(e => e.Key == "Platforma").Select(e => (string)e.Value["Typ"]).ToArray(); }
 
 	[Fact]
-	public void Job29_Platformy_StatistikaPoNacteniMenu()
+	public void Platformy_StatistikaPoNacteniMenu()
 	{
 		var pm = Platformy(p => p.webPlatforma = PlatformyManager.WebPlatforma.IDNet);
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);

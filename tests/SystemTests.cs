@@ -58,7 +58,7 @@ public class SystemTests : Zaklad
 	}
 
 	[Fact]
-	public void Job10_SystemStart_StupenZHardwaruAMenu()
+	public void SystemStart_StupenZHardwaruAMenu()
 	{
 		Spust(s => { Hw(2400, 8, 4000); KS.defaultniGrafika = new[] { T(MHZ_1000, _1, MB_900, 0), T(MHZ_1400, _2, MB_1400, 3) }; });
 		Assert.Equal(3, PlayerPrefs.GetInt("grafika"));
@@ -140,7 +140,7 @@ public class SystemTests : Zaklad
 	static int Pocet(string s) => Host.Log.Count(r => r.Contains(s));
 
 	[Fact]
-	public void Job11_NactiScenu_NaStartu()
+	public void NactiScenu_NaStartu()
 	{
 		Nacitac(n => n.autoProvadeni = NactiScenu.AutoProvadeni.Start);
 		Host.Wait(0.06f);
@@ -234,7 +234,7 @@ public class SystemTests : Zaklad
 		Spust(s => { Spolecne.Dialogy(); Hw(2400, 8, 8000); KS.defaultniGrafika = Ctyri(); KS.bezpecnaKvalita.aktivni = true; }, restart);
 
 	[Fact]
-	public void Job22_BezpecnaKvalita_NepotvrzeneSpusteniSniziJednou()
+	public void BezpecnaKvalita_NepotvrzeneSpusteniSniziJednou()
 	{
 		Bezpecna(false);
 		Assert.Equal(3, PlayerPrefs.GetInt("grafika"));
