@@ -76,7 +76,7 @@ public class GUILokalizaceManager : MonoBehaviour
 		preklady.PT = "CARREGANDO";//ok
 		preklady.JP = "読み込み中";//ok
 
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 	public string LokalizaceSelfpromoNoInternet()
 	{
@@ -90,7 +90,7 @@ public class GUILokalizaceManager : MonoBehaviour
 		preklady.PT = "SEM CONEXAO A INTERNET";//ok
 		preklady.JP = "インターネット接続なし";//ok
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 	public string LokalizaceSelfpromoServerUnavailable()
 	{
@@ -104,7 +104,7 @@ public class GUILokalizaceManager : MonoBehaviour
 		preklady.PT = "O SERVIDOR NAO ESTA DISPONIVEL";//ok
 		preklady.JP = "サーバーは使用できません";//ok
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceZarizeniNeniPodporovano()
@@ -119,7 +119,7 @@ public class GUILokalizaceManager : MonoBehaviour
 		preklady.PT = "Seu dispositivo não é suportado.";//ok
 		preklady.JP = "お使いの端末ではサポートされていません。";//ok
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 
@@ -138,7 +138,7 @@ public class GUILokalizaceManager : MonoBehaviour
 		// Japanese word order puts the name in the middle of the sentence instead of at the start.
 		preklady.JP = "お使いの端末は" + vrJmeno + "に対応していません。\n\n他のVRモードを選択してください。";//ok
 
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceTroubleVR()
@@ -165,7 +165,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "もし何かしら\n問題\nが<color=red>VR</color>にある場合、\n<color=red>セーフモード</color>をご利用ください";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizacePotrebujesGamepad()
@@ -190,7 +190,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "コントローラー(ゲームパッド)が必要です!";
 
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizacePotrebujesGyroscope()
@@ -215,7 +215,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "<color=red>ジャイロセンサー</color>搭載のデバイスが必要です!\n\n現在、加速度センサーのみ搭載されています";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceLandscapeLeft(string uhel)
@@ -242,7 +242,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "デバイスをランドスケープレフトモードにして下さい!\n(回転 " + uhel + "°)!";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceLandscapeRight(string uhel)
@@ -267,7 +267,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "デバイスをランドスケープライトモードにして下さい！\n(回転 " + uhel + "°)!";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceVarovaniBezGyra()
@@ -292,7 +292,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "ジャイロセンサー搭載のデバイスが必要です\n\n<color=red>VRを有効にできませんでした</color>\n\n2Dモードでプレイができます";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceHrac()
@@ -317,7 +317,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "プレイヤー";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceRestart()
@@ -342,7 +342,7 @@ public class GUILokalizaceManager : MonoBehaviour
 		
 		preklady.JP = "アプリケーションが再起動されます";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceLMVseMusiBytDohrano()
@@ -395,7 +395,7 @@ public class GUILokalizaceManager : MonoBehaviour
 			break;
 		}
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 	public string LokalizaceLMRewardOdemknuti()
 	{
@@ -444,7 +444,7 @@ public class GUILokalizaceManager : MonoBehaviour
 			break;
 		}
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 	public string LokalizaceLMLevelZamcen()
 	{
@@ -493,7 +493,7 @@ public class GUILokalizaceManager : MonoBehaviour
 			break;
 		}
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 	public string LokalizaceLMLevelZamcenVR()
 	{
@@ -542,7 +542,7 @@ public class GUILokalizaceManager : MonoBehaviour
 			break;
 		}
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceProgressReset()
@@ -568,7 +568,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "進行状況がリセットされました";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceEPAktivni()
@@ -594,7 +594,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "ビデオ\n録画が\n<color=green>有効</color>です";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceEPDeaktivni()
@@ -620,7 +620,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "ビデオ\n録画が\n<color=red>無効</color>です";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceEPMusisZapnout()
@@ -646,7 +646,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "オプションでビデオ録画機能を<color=green>有効</color>にして下さい";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceEPNeniKompatibilni()
@@ -672,7 +672,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "このデバイスは、EVERYPLAYに対応していません";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceExtreme()
@@ -698,7 +698,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "<color=red>注意</color>\n\n高性能デバイスが必要です";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceRewardNeniDustupny()
@@ -724,7 +724,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "現在、<color=red>リワードを利用できません</color>。また後でお試し下さい";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 	public string LokalizaceRewardVRNemam()
 	{
@@ -749,7 +749,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "VRモードでは、<color=red>リワードは対応していません</color>";
 
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceNakupObnoven()
@@ -775,7 +775,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "買い戻された購入";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceNakupUspesny()
@@ -801,7 +801,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "購入が成功した";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	public string LokalizaceNakupNeuspesny()
@@ -827,7 +827,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "購入が失敗しました";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 
@@ -854,7 +854,7 @@ public class GUILokalizaceManager : MonoBehaviour
 
 		preklady.JP = "問題が生じているためクオリティーが低下しています";
 		
-		return this.VratPreklad(preklady);
+		return VratPreklad(preklady);
 	}
 
 	//core
@@ -922,7 +922,7 @@ public class GUILokalizaceManager : MonoBehaviour
 			// previewed without changing the machine language.
 			if(Application.isEditor)
 			{
-				soucasnyJazyk = this.debugJazyk;
+				soucasnyJazyk = debugJazyk;
 			}
 			else
 			{
@@ -943,9 +943,9 @@ public class GUILokalizaceManager : MonoBehaviour
 		// them during Proved already sees the chosen language. Moving this block above the
 		// language selection would let those texts read the previous or default language. A null
 		// element in the array throws here.
-		if(this.autoProvedInit != null)
+		if(autoProvedInit != null)
 		{
-			foreach(var item in this.autoProvedInit)
+			foreach(var item in autoProvedInit)
 			{
 				item.Proved();
 			}
@@ -958,9 +958,9 @@ public class GUILokalizaceManager : MonoBehaviour
 	/// </summary>
 	private void OnValidate()
 	{
-		if(this.autoProvedInit != null)
+		if(autoProvedInit != null)
 		{
-			foreach(var item in this.autoProvedInit)
+			foreach(var item in autoProvedInit)
 			{
 				item.autoProved = false;
 			}
